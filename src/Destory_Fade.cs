@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Destory_Fade : MonoBehaviour {
+	
+	/// <summary>
+	/// Unloading afterwards lets assets used only by the destroyed object be freed.
+	/// </summary>
+	public void setDestory_Fade(GameObject t) {
+		Destroy(t);
+		t = null;
+		Resources.UnloadUnusedAssets();
+	}
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+using System;
+using System.Text.RegularExpressions;
+using System.Linq;
+
+namespace MyLib {
+
+    public class MyCSV : MonoBehaviour {
+
+        public static string[,] CSVLoad(ref TextAsset csvtext) {
+            // Returns rows by columns; see SplitCsvGrid for the row and column counts that are
+            // kept.
+            string[,] strCvs = SplitCsvGrid(csvtext.text);
+            return strCvs;
+        }
+
+        public static string[,] SplitCsvGrid(string csvText) {
+            // The text is split on '\n' only, so any '\r' stays at the end of each line for
+            // SplitCsvLine to handle.
+            string[] csvRetu = csvText.Split("\n"[0]);
+ 
+            int colcount = 0;
+            // The loop breaks after one pass, so the column count comes from the first line only.
+            for(int i = 0; i < csvRetu.Length; i++) {
+                string[] strGyo = SplitCsvLine(csvRetu[i]);
+                colcount = Mathf.Max(colcount, strGyo.Length);
+                break;
+            }
+
+            //行[]列[]の順で配列宣言
+            string[,] csvData = new string[csvRetu.Length-1, colcount-1];
+
+            for(int row = 0; row < csvRetu.Length-1; ++ row) {
+                string[] line = SplitCsvLine(csvRetu[row]);
+ 
+                for(int column = 0; column < line.Length-1; ++ column) {
+                    csvData[row, column] = line[column];
+                    // A doubled quote inside a quoted field is turned back into a single quote.
+                    csvData[row, column] = csvData[row, column].Replace("\"\"", "\"");
+                }
+            }
+
+            return csvData;
+        }
+
+        public static string[] SplitCsvLine(string line) {
+            // Matches one field per match, whether empty, quoted or plain, including an optional
+            // trailing comma, and returns the captured value of each.
+            return (from Match m in Regex.Matches(line,
+                    @"(((?<x>(?=[,\r\n]+))|""(?<x>([^""]|"""")+)""|(?<x>[^,\r\n]+)),?)",
+                    RegexOptions.ExplicitCapture)
+                    select m.Groups[1].Value).ToArray();
+        }
+    }
+
+}
