@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using MyLib.MyDT;
+using static MyLib.MyDT;
 using System.Collections.Generic;
 
 public class Stg2 : StgBase

@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using AppDefinitions;
 using MyLib;
-using MyLib.MyDT;
+using static MyLib.MyDT;
 
 public class Stg4 : StgBase
 {

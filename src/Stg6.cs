@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using MyLib;
-using MyLib.MyDT;
+using static MyLib.MyDT;
 
 public class Stg6 : StgBase
 {
