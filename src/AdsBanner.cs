@@ -16,8 +16,30 @@ public class AdsBanner : MonoBehaviour {
 
     public ZucksAdNetworkBanner gcZucksBanner;
 
+    /// <summary>
+    /// 表示の要求 (広告の開始前は開始時に反映)
+    /// </summary>
+    private bool bShowReq;
+    private bool bStart;
+
     public void setShow(bool bShow) {
-        if (bShow) {
+        bShowReq = bShow;
+        if (bStart) {
+            ctrlShow();
+        }
+    }
+
+    /// <summary>
+    /// 設定を読んだら開始
+    /// </summary>
+    public void setStart() {
+        bStart = true;
+        Debug.Log("AdAwake " + name + " switchTime " + C_AdsDataBanner.fSwitchTime + " nend " + C_AdsDataBanner.iRateNend + " zucks " + C_AdsDataBanner.iRateZucks);
+        ctrlShow();
+    }
+
+    private void ctrlShow() {
+        if (bShowReq) {
             gcZucksBanner.Show();
         } else {
             gcZucksBanner.Hide();

@@ -18,6 +18,11 @@ public class AdsInters : MonoBehaviour {
 
     public ZucksAdNetworkInterstitial gcZucksInters;
 
+    /// <summary>
+    /// 設定を読んだら開始
+    /// </summary>
+    public bool bStart;
+
     private int iRequestCount;
     private int iShowCount;
     private float fLastShowTime = -1f;
@@ -28,6 +33,9 @@ public class AdsInters : MonoBehaviour {
     public void setShow(bool bShow, int iMaxCount) {
         if (!bShow) {
             gcZucksInters.HideInterstitial();
+            return;
+        }
+        if (!bStart) {
             return;
         }
         iRequestCount++;

@@ -59,8 +59,6 @@ public class AdsManager : MonoBehaviour {
     /// </summary>
     private string[] strArrVideoZone = { "", "game", "gallary" };
 
-    public bool bAdAwake;
-
     void Awake() {
         if (AdsManagerInstance != null) {
             Destroy(gameObject);
@@ -80,13 +78,10 @@ public class AdsManager : MonoBehaviour {
     /// 設定の取得後 (失敗しても) 広告を開始する
     /// </summary>
     public void AdAwake() {
-        bAdAwake = true;
         for (int i = 0; i < iBannerNumInspector; i++) {
-            AdsBanner.AdsDataBanner data = CArr_AdsBanner[i].gcAdsBanner.C_AdsDataBanner;
-            Debug.Log("AdAwake banner" + (i + 1) + " switchTime " + data.fSwitchTime + " nend " + data.iRateNend + " zucks " + data.iRateZucks);
+            CArr_AdsBanner[i].gcAdsBanner.setStart();
         }
-        AdsInters.AdsDataInters inters = C_AdsInters.gcAdsInters.C_AdsDataInters;
-        Debug.Log("AdAwake inters frequency " + inters.iFrequency + " interval " + inters.fInterval);
+        C_AdsInters.gcAdsInters.bStart = true;
     }
 
     /// <summary>

@@ -43,7 +43,7 @@ public class TitleTests {
         GameRun.Boot();
         Host.Send("SceneManager", "openHelpPopUp");
         Host.Send("SceneManager", "openHelpPopUp");
-        Assert.Single(GameObject.Find("HelpParent").GetComponentsInChildren<Transform>().Where(t => t.name == "help(Clone)"));
+        Assert.Single(GameObject.Find("HelpParent").GetComponentsInChildren<Transform>(), t => t.name == "help(Clone)");
         Assert.True(Host.Tap("CloseBtn"));
         Assert.Null(GameObject.Find("help(Clone)"));
     }

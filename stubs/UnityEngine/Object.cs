@@ -73,10 +73,16 @@ namespace UnityEngine {
         public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
         public Component GetComponent(Type t) {
             foreach (Component c in listComp) if (t.IsInstanceOfType(c) && !c.bDestroyed) return c;
-            // a blank placeholder answers with a blank component, made on demand and kept
-            if (bLenient && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) return AddComponent(t);
+            // a blank placeholder answers with a blank part (engine or NGUI), made on demand and kept;
+            // the project's scripts and the plug-ins are only where a scene puts them
+            if (bLenient && IsBlankPart(t)) return AddComponent(t);
             return null;
         }
+        static bool IsBlankPart(Type t) {
+            return !t.IsAbstract && typeof(Component).IsAssignableFrom(t) && (t.Namespace == "UnityEngine" || typeof(UIWidget).IsAssignableFrom(t)
+                || typeof(UITweener).IsAssignableFrom(t) || t == typeof(UISpriteAnimation) || t == typeof(UIAtlas));
+        }
+        public T[] GetComponents<T>() where T : class { return listComp.OfType<T>().ToArray(); }
         public Component GetComponent(string strType) {
             return listComp.FirstOrDefault(c => c.GetType().Name == strType && !c.bDestroyed);
         }

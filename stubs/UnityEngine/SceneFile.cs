@@ -95,10 +95,8 @@ namespace UnityEngine {
                     idx = int.Parse(seg.Substring(b + 1, seg.Length - b - 2));
                     seg = seg.Substring(0, b);
                 }
-                if (seg == "Length" && target is Array arr0) continue;
                 Type t = MemberType(target, seg);
                 if (bLast && idx < 0) {
-                    if (t.IsArray && segs.Length > i + 1) continue;
                     SetMember(target, seg, Convert(value, t, built));
                     return;
                 }
@@ -227,7 +225,7 @@ namespace UnityEngine {
             Engine.Register(go);
             built.Add(go);
             if (parent != null) go.transform.SetParent(parent.transform);
-            return t == typeof(GameObject) ? (object)go : go.GetComponent(t);
+            return t == typeof(GameObject) ? (object)go : Engine.AddComponent(go, t, false);
         }
     }
 }
