@@ -78,6 +78,24 @@ public class AdsTests {
     }
 
     [Fact]
+    public void ResultShowsTheInterstitialWhenTheSettingsSaySo() {
+        GameRun.Boot();
+        GameRun.Go("Result");
+        Host.Run(0.1f);
+        Assert.True(GameRun.Get<ZucksAdNetworkInterstitial>("AdsInters").bShown);
+    }
+
+    [Fact]
+    public void AScenesOwnBannerShowsWhileTheSceneIsUp() {
+        GameRun.Boot();
+        GameRun.Go("GameOver");
+        Host.Run(0.1f);
+        Assert.True(GameRun.Get<ZucksAdNetworkBanner>("AdBanner").bShown);
+        GameRun.Go("Title");
+        Assert.Contains("ad: banner AdBanner hidden", Host.Logs);
+    }
+
+    [Fact]
     public void InterstitialShowsOnEveryFrequencyRequestAfterTheIntervalUpToTheCap() {
         GameRun.Boot();
         AdsInters inters = GameRun.Get<AdsInters>("AdsInters");

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,15 +6,12 @@ public class MenuTests {
 
     static bool Active(string name) { return GameObject.Find(name) != null; }
     static string Sprite(string name) { return GameObject.Find(name).GetComponent<UISprite>().spriteName; }
-    // blank clips are 0 s long, so isPlaying ends at once: read whether Play was called
     static bool Played(string clip) {
-        return AudioManager.instance.GetComponentsInChildren<AudioSource>().Any(a => a.clip != null && a.clip.name == clip
-            && (bool)typeof(AudioSource).GetField("bPlaying", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a));
+        return AudioManager.instance.GetComponentsInChildren<AudioSource>().Any(a => a.clip != null && a.clip.name == clip && a.isPlaying);
     }
     static void LoadedThroughLoad(string scene) {
-        Assert.Equal("Load", Host.Scene);
         Assert.Equal(scene, AppManager.instance.strLoadScene);
-        Assert.Equal("error: Scene '" + scene + "' couldn't be loaded because it has not been added to the build settings", Host.Logs.Last());
+        Assert.Equal(new[] { "scene: Load", "scene: " + scene }, Host.Logs.Where(l => l.StartsWith("scene: ")).TakeLast(2));
     }
 
     [Fact]

@@ -86,7 +86,8 @@ namespace UnityEngine {
                 case ".prefab":
                     return new GameObject(name, false) { bAsset = true, strSourcePath = file };
                 case ".wav": case ".ogg": case ".mp3":
-                    return new AudioClip { name = name };
+                    // a blank placeholder clip stands for a one-second sound
+                    return new AudioClip { name = name, length = 1f };
                 default:
                     return new TextAsset { name = name, bytes = File.ReadAllBytes(file) };
             }
