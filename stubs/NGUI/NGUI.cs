@@ -1,6 +1,7 @@
 // Stand-in for the NGUI UI library (not NGUI itself): the widgets keep the fields the code sets, and
 // the tweens and the sprite animation really run over game time once enabled. A finished tween sends
-// callWhenFinished to eventReceiver, as NGUI's tween end event does; scene files set both.
+// callWhenFinished to eventReceiver, as NGUI's tween end event does; scene files set both. Where an
+// animation event passes an object (Destory_Fade), eventParameter is sent in place of the tween.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -34,6 +35,7 @@ public abstract class UITweener : MonoBehaviour {
     public float duration = 1f, delay;
     public GameObject eventReceiver;
     public string callWhenFinished;
+    public GameObject eventParameter;
     float fFactor, fStart = -1f;
     int iDirection = 1;
 
@@ -54,7 +56,7 @@ public abstract class UITweener : MonoBehaviour {
         if (!bEnd) return;
         enabled = false;
         fStart = -1f;
-        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this);
+        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, eventParameter != null ? (object)eventParameter : this);
     }
 
     public void ResetToBeginning() {
