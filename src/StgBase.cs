@@ -67,7 +67,7 @@ public class StgBase : MonoBehaviour {
 	private string[,] strStgLoadText = null;   // csv文格納用 [行=会話番号, 0:文 4:Next/End]
 
 	// いまの会話の行、タップで送る会話か(false:アイテムのコメント)
-	private int iTalkNo;
+	private int iNowTalkNo;
 	private bool bTalkTap;
 
 	// 会話の前のフッターと部屋名
@@ -115,7 +115,7 @@ public class StgBase : MonoBehaviour {
 	/// 会話: bTap=true はタップで送る会話 (マスクあり)、false はズームアイテムのコメント
 	/// 文字送り中なら最速にするだけ
 	/// </summary>
-	protected void ctrlTalk(int iTalkNoArg, bool bTap = false) {
+	protected void ctrlTalk(int iTalkNo, bool bTap = false) {
 		if (ttTypingText.bAnimeStatus) {
 			//最速リターン
 			ttTypingText.fIntervalQ = ttTypingText.fFastSpeedText;
@@ -134,7 +134,7 @@ public class StgBase : MonoBehaviour {
 			GC_GameManager.goMask.SetActive(true);
 		}
 		bTalkTap = bTap;
-		iTalkNo = iTalkNoArg;
+		iNowTalkNo = iTalkNo;
 		GC_GameManager.C_TalkObj.goParrent.SetActive(true);
 
 		//それぞれのデータ入れ替え
@@ -462,8 +462,8 @@ public class StgBase : MonoBehaviour {
 			// 文字送り中なら最速で終わらせる
 			ttTypingText.fIntervalQ = ttTypingText.fFastSpeedText;
 			setCloseTalk();
-			if (strStgLoadText[iTalkNo, 4] == "End") {
-				setEndTalkOption(new string[] { iTalkNo.ToString(), "0" });
+			if (strStgLoadText[iNowTalkNo, 4] == "End") {
+				setEndTalkOption(new string[] { iNowTalkNo.ToString(), "0" });
 			}
 		}
 		destroyZmItemOpt();
@@ -587,7 +587,7 @@ public class StgBase : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// エンカウントのカウントを (再び) 動かす。止めている間 (bYuureiEnCountPause) は進まない
+	/// エンカウントのカウントを (再び) 動かす (bYuureiEnCountMode の時だけ)。止めている間 (bYuureiEnCountPause) は進まない
 	/// </summary>
 	protected void startYuureiEnCount() {
 		if (!bYuureiEnCountMode) {
@@ -625,7 +625,8 @@ public class StgBase : MonoBehaviour {
 		GC_GameManager.goAllNotActive.SetActive(true);
 		AudioManager.instance._Play("white_shadow");
 		startVibe();
-		setTopObj("Common/GameOverFade", ref goSceneFadeOut);
+		GameObject goGameOverFade = null;
+		setTopObj("Common/GameOverFade", ref goGameOverFade);
 	}
 
 	/// <summary>

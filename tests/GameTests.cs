@@ -1,0 +1,214 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class GameTests {
+
+    /// <summary>Boots, then loads the Game scene on stage n, as OP's end (stage 1) or Title does.</summary>
+    static StgBase Stage(int n, params object[] prefs) {
+        GameRun.Boot(prefs);
+        AppManager.instance.iChallengeStgNum = n;
+        GameRun.Go("Game");
+        return GameRun.Get<StgBase>("SceneManager");
+    }
+
+    static void Tap(params string[] names) {
+        foreach (string s in names) Assert.True(Host.Tap(s), s);
+    }
+
+    /// <summary>Lets the row finish typing, then taps the talk.</summary>
+    static void Talk(int rows = 1) {
+        for (int i = 0; i < rows; i++) { Host.Run(2f); Tap("TalkTap"); }
+    }
+
+    static string Label { get { return GameRun.Get<UILabel>("TalkLabel").text; } }
+
+    static object Field(StgBase stg, string name, object value = null) {
+        FieldInfo f = typeof(StgBase).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+        if (value != null) f.SetValue(stg, value);
+        return f.GetValue(stg);
+    }
+
+    static void AssertGameOver() {
+        Assert.Equal("Load", Host.Scene);
+        Assert.Equal("GameOver", AppManager.instance.strLoadScene);
+    }
+
+    // stage 1: out of the closet, then room 2 with the TV on (its first visit)
+    static void Stage1ToRoom2() {
+        Host.Run(2.5f);
+        Tap("CloseBtn");
+        Talk();
+        Tap("BgOsiire(Clone)");
+        Talk();
+        Tap("PhoneBtn", "CloseSNS");
+        Talk();
+        Tap("OsiireClose", "ToOut", "FooterLeft");
+    }
+
+    [Fact]
+    public void Stage1PlaysFromTheGameSceneToResult() {
+        Stage(1);
+        Stage1ToRoom2();
+        Tap("FooterLeft");
+        Host.Run(1f);
+        Talk(2);
+        Host.Run(0.5f);
+        Talk();
+        Tap("PhoneBtn", "CloseSNS", "siomizu", "ZmItemBgBatu", "FooterRight");
+        Host.Run(2.1f);
+        Tap("FooterRight", "ToOsiire");
+        Host.Run(1.6f);
+        Assert.Equal("Load", Host.Scene);
+        Assert.Equal("Result", AppManager.instance.strLoadScene);
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearStgNum"));
+        Assert.Equal("100000", PlayerPrefs.GetString("StageCreared"));
+    }
+
+    [Fact]
+    public void Stage1ClosetToggledFiveTimesBeforeThePhoneIsGameOver() {
+        Stage(1);
+        Host.Run(2.5f);
+        Tap("CloseBtn");
+        Talk();
+        Tap("OsiireClose", "OsiireOpen", "OsiireClose", "OsiireOpen");
+        Host.Run(2f);
+        Assert.Equal("Game", Host.Scene);
+        Tap("OsiireClose");
+        Assert.NotNull(GameObject.Find("yuurei(Clone)"));
+        Host.Run(1.1f);
+        AssertGameOver();
+    }
+
+    [Fact]
+    public void TalkTypesLetterByLetterSpeedsUpGoesOnAndEndsInTheStageOption() {
+        Stage(1);
+        Host.Run(2.5f);
+        Tap("CloseBtn");
+        Talk();
+        Host.Send("SceneManager", "setPlayCameraTap", "kitchen");
+        Host.Run(0.3f);
+        Assert.StartsWith(Label, "Stg1 talk 15");
+        Assert.NotEqual("Stg1 talk 15", Label);
+        Tap("TalkTap");
+        Host.Run(0.5f);
+        Assert.Equal("Stg1 talk 15", Label);
+        Tap("TalkTap");
+        Host.Run(2f);
+        Assert.Equal("Stg1 talk 16", Label);
+        Tap("TalkTap");
+        Assert.Null(GameObject.Find("Talk"));
+        Host.Send("SceneManager", "setOsiireMiddleTap");
+        Assert.Null(GameObject.Find("PhoneNotice"));
+        Talk();
+        Assert.NotNull(GameObject.Find("PhoneNotice"));
+    }
+
+    [Fact]
+    public void ItemsArePickedUpSelectedCombinedAndCancelled() {
+        StgBase stg = Stage(1);
+        Host.Run(2.5f);
+        Tap("CloseBtn");
+        Talk();
+        Host.Send("SceneManager", "moveView", "3");
+        Tap("siomizu");
+        Host.Run(2f);
+        Assert.Equal("Stg1 talk 44", Label);
+        Tap("ZmItemBgBatu", "item4icon(Clone)");
+        Assert.True(GameRun.Get<UISprite>("select4").enabled);
+        Assert.NotNull(GameObject.Find("ZmItem_item4(Clone)"));
+        Tap("item4icon(Clone)");
+        Assert.False(GameRun.Get<UISprite>("select4").enabled);
+        Assert.False(GameRun.Get<GameManager>("SceneManager").bItemSelect);
+        Tap("item4icon(Clone)", "item1icon(Clone)");
+        Assert.Contains("item3", (System.Collections.Generic.List<string>)Field(stg, "listItem"));
+        Assert.Null(GameObject.Find("item1icon(Clone)"));
+        Assert.NotNull(GameObject.Find("item3icon(Clone)"));
+        Assert.NotNull(GameObject.Find("ZmItem_item3(Clone)"));
+        Assert.False(GameRun.Get<GameManager>("SceneManager").bItemSelect);
+    }
+
+    [Fact]
+    public void MoveViewSetsTheRoomBeforeItsSpecialAndFlagsAfterTheRoomOptions() {
+        StgBase stg = Stage(1);
+        Host.Send("SceneManager", "moveView", "2");
+        Host.Send("SceneManager", "moveView", "3");
+        Assert.Equal(3, Field(stg, "iNowBg"));
+        Assert.NotNull(GameObject.Find("Bg02(Clone)"));
+        Host.Run(1f);
+        Talk(2);
+        Assert.NotNull(GameObject.Find("Bg03(Clone)"));
+        Assert.Null(GameObject.Find("yuurei(Clone)"));
+        Host.Run(0.5f);
+        Talk();
+        Assert.NotNull(GameObject.Find("yuurei(Clone)"));
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void CountDownEndsInGameOverUnlessReleased(bool bRelease) {
+        Stage(2);
+        Host.Run(2.5f);
+        Assert.Null(GameObject.Find("help(Clone)"));
+        Host.Send("SceneManager", "setCountDown");
+        Host.Run(29.5f);
+        Assert.Equal("30", GameRun.Get<UILabel>("CountDownLabel").text);
+        if (bRelease) Host.Send("SceneManager", "setCountDownKaijyo");
+        Host.Run(33f);
+        if (bRelease) {
+            Assert.Equal("Game", Host.Scene);
+            Assert.Null(GameObject.Find("CountDown"));
+        } else {
+            AssertGameOver();
+        }
+    }
+
+    [Fact]
+    public void GhostEncounterCountPausesAndThenCatchesThePlayer() {
+        StgBase stg = Stage(1);
+        Field(stg, "bYuureiEnCountMode", true);
+        Host.Send("SceneManager", "setEnCountDown");
+        Host.Run(30f);
+        Field(stg, "bYuureiEnCountPause", true);
+        Host.Run(60f);
+        Assert.Equal("Game", Host.Scene);
+        Field(stg, "bYuureiEnCountPause", false);
+        Host.Send("SceneManager", "startYuureiEnCount");
+        Host.Run(32.1f);
+        AssertGameOver();
+    }
+
+    [Fact]
+    public void HiddenItemIsSavedInItemGetedAndItsPanelShowsWhenTheZoomCloses() {
+        Stage(1, "ItemGeted", "0001");
+        Host.Send("SceneManager", "ctrlGetItem", "item20");
+        Assert.Equal("100100", PlayerPrefs.GetString("ItemGeted"));
+        Assert.NotNull(GameObject.Find("ZmItem_item20(Clone)"));
+        Tap("ZmItemBgBatu");
+        Assert.Equal("kakushi_line_text1", GameRun.Get<UISprite>("kakusiItemName").spriteName);
+    }
+
+    [Fact]
+    public void SceneEventsAndThePowerGaugeWork() {
+        Stage(1);
+        GameManager gm = GameRun.Get<GameManager>("SceneManager");
+        Assert.NotNull(GameObject.Find("AllNotActive"));
+        Host.Run(1.1f);
+        Assert.Null(GameObject.Find("AllNotActive"));
+        Host.Send("SceneManager", "setOsiireMiddleTap");
+        Assert.NotNull(GameObject.Find("Flash1(Clone)"));
+        Host.Run(0.6f);
+        Assert.Null(GameObject.Find("Flash1(Clone)"));
+        gm.goGrayScreen.SetActive(true);
+        Host.Run(0.4f);
+        Assert.True(gm.goGrayScreen.GetComponent<UISprite>().enabled);
+        Host.Send("SceneManager", "setDownPower");
+        Tap("PowerBtn", "yes");
+        Assert.Equal(1f, GameObject.FindWithTag("PowerExp").GetComponent<UISprite>().fillAmount, 3);
+        Assert.Equal("play_CM2", GameRun.Get<UISprite>("UnityAdsPopUp(Clone)").spriteName);
+        Host.Send("SceneManager", "setGameOver");
+        Host.Run(2.1f);
+        AssertGameOver();
+    }
+}
