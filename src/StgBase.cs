@@ -407,6 +407,10 @@ public class StgBase : MonoBehaviour {
 	/// １つ目は選んでズームで見せる、２つ目は合成 (同じ物ならキャンセル)
 	/// </summary>
 	public void setItemSelect(string[] strArrArgs) {
+		// もう持っていないアイテム (調べて分かれた等) の選択は外れている
+		if (GC_GameManager.bItemSelect && !listItem.Contains(strItemNameForUse)) {
+			GC_GameManager.bItemSelect = false;
+		}
 		bool bSelected = GC_GameManager.bItemSelect;
 		AudioManager.instance._Play("button");
 		if (!bSelected) {

@@ -129,6 +129,14 @@ public class GameTests {
     }
 
     [Fact]
+    public void FindingInsideTheSelectedItemDropsItsSelection() {
+        Stage(1);
+        Tap("item1icon(Clone)", "find", "ZmItemBgBatu", "item2icon(Clone)");
+        Assert.True(GameRun.Get<UISprite>("select2").enabled);
+        Assert.NotNull(GameObject.Find("ZmItem_item2(Clone)"));
+    }
+
+    [Fact]
     public void MoveViewSetsTheRoomBeforeItsSpecialAndFlagsAfterTheRoomOptions() {
         StgBase stg = Stage(1);
         Host.Send("SceneManager", "moveView", "2");
