@@ -34,30 +34,25 @@ public class GameTests {
         Assert.Equal("GameOver", AppManager.instance.strLoadScene);
     }
 
-    // stage 1: out of the closet, then room 2 with the TV on (its first visit)
-    static void Stage1ToRoom2() {
-        Host.Run(2.5f);
-        Tap("CloseBtn");
-        Talk();
-        Tap("BgOsiire(Clone)");
-        Talk();
-        Tap("PhoneBtn", "CloseSNS");
-        Talk();
-        Tap("OsiireClose", "ToOut", "FooterLeft");
-    }
-
     [Fact]
     public void Stage1PlaysFromTheGameSceneToResult() {
         Stage(1);
-        Stage1ToRoom2();
-        Tap("FooterLeft");
+        Host.Run(2.5f);
+        Tap("CloseBtn");                                    // help closed: talk 1
+        Talk();
+        Tap("BgOsiire(Clone)");                             // closet middle: talk 14, phone notice
+        Talk();
+        Tap("PhoneBtn", "CloseSNS");                        // SNS 2: talk 6
+        Talk();
+        Tap("OsiireClose", "ToOut", "FooterLeft");          // room 1, room 2
+        Tap("FooterLeft");                                  // TV off: talk 9-10 builds room 3
         Host.Run(1f);
         Talk(2);
-        Host.Run(0.5f);
+        Host.Run(0.5f);                                     // talk 12: the ghost, phone notice
         Talk();
         Tap("PhoneBtn", "CloseSNS", "siomizu", "ZmItemBgBatu", "FooterRight");
-        Host.Run(2.1f);
-        Tap("FooterRight", "ToOsiire");
+        Host.Run(2.1f);                                     // room 2: the girl
+        Tap("FooterRight", "ToOsiire");                     // room 1, back into the closet
         Host.Run(1.6f);
         Assert.Equal("Load", Host.Scene);
         Assert.Equal("Result", AppManager.instance.strLoadScene);
