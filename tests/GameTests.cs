@@ -30,13 +30,18 @@ public class GameTests {
     }
 
     static void AssertGameOver() {
-        Assert.Equal("Load", Host.Scene);
-        Assert.Equal("GameOver", AppManager.instance.strLoadScene);
+        Assert.Equal("GameOver", Host.Scene);
     }
 
     [Fact]
-    public void Stage1PlaysFromTheGameSceneToResult() {
-        Stage(1);
+    public void Stage1PlaysFromTitleThroughOpToResult() {
+        GameRun.Boot();
+        Host.Send("SceneManager", "startGame");
+        Host.Run(2.2f);
+        Assert.Equal("OP", Host.Scene);
+        Tap("SkipBtn");
+        Host.Run(2.2f);
+        Assert.Equal("Game", Host.Scene);
         Host.Run(2.5f);
         Tap("CloseBtn");                                    // help closed: talk 1
         Talk();
@@ -54,8 +59,7 @@ public class GameTests {
         Host.Run(2.1f);                                     // room 2: the girl
         Tap("FooterRight", "ToOsiire");                     // room 1, back into the closet
         Host.Run(1.6f);
-        Assert.Equal("Load", Host.Scene);
-        Assert.Equal("Result", AppManager.instance.strLoadScene);
+        Assert.Equal("Result", Host.Scene);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearStgNum"));
         Assert.Equal("100000", PlayerPrefs.GetString("StageCreared"));
     }

@@ -11,7 +11,7 @@ public class StoryTests {
     // one tap, then time for the row to type out (or for its 3 s fade)
     static void Next(float seconds = 3.5f) { Assert.True(Host.Tap("Tap")); Host.Run(seconds); }
     // no script error on the way (Game and Gallary are not there yet)
-    static void NoErrors() { Assert.DoesNotContain(Host.Logs, l => l.StartsWith("error") && !l.Contains("couldn't be loaded")); }
+    static void NoErrors() { Assert.DoesNotContain(Host.Logs, l => l.StartsWith("error")); }
 
     [Fact]
     public void OpTypesRowsAdvancesWithCharacterImageFadeAndMusicAndEndLoadsStageOne() {
@@ -48,8 +48,7 @@ public class StoryTests {
         Next(1f);
         Assert.True(On("TalkCommon"));
         Next(2.1f);
-        Assert.Contains("scene: Load", Host.Logs);
-        Assert.Equal("Game", AppManager.instance.strLoadScene);
+        Assert.Equal("Game", Host.Scene);
         Assert.Equal(1, AppManager.instance.iChallengeStgNum);
         NoErrors();
     }
@@ -60,8 +59,7 @@ public class StoryTests {
         GameRun.Go("OP");
         Assert.True(Host.Tap("SkipBtn"));
         Host.Run(2.1f);
-        Assert.Equal(new[] { "scene: Load", "error: Scene 'Game' couldn't be loaded because it has not been added to the build settings" },
-            Host.Logs.Where(l => l.Contains("cene")).TakeLast(2));
+        Assert.Equal(new[] { "scene: Load", "scene: Game" }, Host.Logs.Where(l => l.StartsWith("scene: ")).TakeLast(2));
         Assert.Equal(1, AppManager.instance.iChallengeStgNum);
     }
 
