@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -33,4 +34,33 @@ static class GameRun {
     }
 
     public static T Get<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
+
+    /// <summary>Boots, then loads the Game scene on stage n, as OP's end (stage 1) or Title does.</summary>
+    public static StgBase Stage(int n, params object[] prefs) {
+        GameRun.Boot(prefs);
+        AppManager.instance.iChallengeStgNum = n;
+        GameRun.Go("Game");
+        return GameRun.Get<StgBase>("SceneManager");
+    }
+
+    public static void Tap(params string[] names) {
+        foreach (string s in names) Assert.True(Host.Tap(s), s);
+    }
+
+    /// <summary>Lets the row finish typing, then taps the talk.</summary>
+    public static void Talk(int rows = 1) {
+        for (int i = 0; i < rows; i++) { Host.Run(2f); Tap("TalkTap"); }
+    }
+
+    public static string Label { get { return GameRun.Get<UILabel>("TalkLabel").text; } }
+
+    public static object Field(StgBase stg, string name, object value = null) {
+        FieldInfo f = typeof(StgBase).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+        if (value != null) f.SetValue(stg, value);
+        return f.GetValue(stg);
+    }
+
+    public static void AssertGameOver() {
+        Assert.Equal("GameOver", Host.Scene);
+    }
 }

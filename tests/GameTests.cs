@@ -1,37 +1,8 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class GameTests {
-
-    /// <summary>Boots, then loads the Game scene on stage n, as OP's end (stage 1) or Title does.</summary>
-    static StgBase Stage(int n, params object[] prefs) {
-        GameRun.Boot(prefs);
-        AppManager.instance.iChallengeStgNum = n;
-        GameRun.Go("Game");
-        return GameRun.Get<StgBase>("SceneManager");
-    }
-
-    static void Tap(params string[] names) {
-        foreach (string s in names) Assert.True(Host.Tap(s), s);
-    }
-
-    /// <summary>Lets the row finish typing, then taps the talk.</summary>
-    static void Talk(int rows = 1) {
-        for (int i = 0; i < rows; i++) { Host.Run(2f); Tap("TalkTap"); }
-    }
-
-    static string Label { get { return GameRun.Get<UILabel>("TalkLabel").text; } }
-
-    static object Field(StgBase stg, string name, object value = null) {
-        FieldInfo f = typeof(StgBase).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-        if (value != null) f.SetValue(stg, value);
-        return f.GetValue(stg);
-    }
-
-    static void AssertGameOver() {
-        Assert.Equal("GameOver", Host.Scene);
-    }
 
     [Fact]
     public void Stage1PlaysFromTitleThroughOpToResult() {
