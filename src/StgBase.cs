@@ -615,6 +615,14 @@ public class StgBase : MonoBehaviour {
 		setGameOver();
 	}
 
+	/// <summary>
+	/// カウントダウン解除ボタン (countDownKaijyoBtn、ステージ共通): ステージの解除を呼ぶ
+	/// 塩水で解除するステージ (setSiomizuKaijyo を持つ) はそれ、ほかは setCountDownKaijyo
+	/// </summary>
+	public void setCountDownKaijyoBtn() {
+		SendMessage(GetType().GetMethod("setSiomizuKaijyo") != null ? "setSiomizuKaijyo" : "setCountDownKaijyo");
+	}
+
 	protected void tmpNull() {
 		twpTmp = null;
 	}
