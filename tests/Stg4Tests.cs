@@ -44,8 +44,7 @@ public class Stg4Tests {
         Talk();                                                         // talk 24
         Tap("item15icon(Clone)", "ZmItemBgBatu", "bgzoom_ryousinPic(Clone)", "pic_hahen"); // wiped: item16
         Host.Run(2f);
-        Tap("ZmItemBgBatu");
-        Tap("backryousin", "jisitu");                                   // room 12: talk 36, 5, 37 and the countdown
+        Tap("ZmItemBgBatu", "backryousin", "jisitu");                   // room 10, 12: talk 36, 5, 37 and the countdown
         Talk(3);
         Assert.NotNull(GameObject.Find("CountDown"));
         Tap("FooterLeft", "ToOsiire");                                  // room 13's closet releases it
