@@ -69,6 +69,8 @@ public class StgBase : MonoBehaviour {
 	// いまの会話の行、タップで送る会話か(false:アイテムのコメント)
 	private int iNowTalkNo;
 	private bool bTalkTap;
+	// 会話で開いた会話ウィンドウ (Stg7 の回想はウィンドウを先に自分で出す)
+	private bool bTalkOpen;
 
 	// 会話の前のフッターと部屋名
 	private bool bFooterParrent, bFooterLeft, bFooterRight, bBgTitle;
@@ -123,7 +125,7 @@ public class StgBase : MonoBehaviour {
 		}
 
 		// 会話ウィンドウを開く時: フッターと部屋名を覚えて消す
-		if (bTap && (!GC_GameManager.C_TalkObj.goParrent.activeSelf || !bTalkTap)) {
+		if (bTap && (!bTalkOpen || !bTalkTap)) {
 			bFooterParrent = GC_GameManager.C_FooterBtn.goParrent.activeSelf;
 			bFooterLeft = GC_GameManager.C_FooterBtn.goLeft.activeSelf;
 			bFooterRight = GC_GameManager.C_FooterBtn.goRight.activeSelf;
@@ -136,6 +138,7 @@ public class StgBase : MonoBehaviour {
 		bTalkTap = bTap;
 		iNowTalkNo = iTalkNo;
 		GC_GameManager.C_TalkObj.goParrent.SetActive(true);
+		bTalkOpen = true;
 
 		//それぞれのデータ入れ替え
 		ttTypingText.CancelInvoke("textshow");
@@ -179,6 +182,7 @@ public class StgBase : MonoBehaviour {
 	// 会話ウィンドウを閉じ、会話の前のフッターに戻す
 	private void setCloseTalk() {
 		GC_GameManager.C_TalkObj.goParrent.SetActive(false);
+		bTalkOpen = false;
 		GC_GameManager.uilFullLabel.text = string.Empty;
 		if (bTalkTap) {
 			GC_GameManager.goMask.SetActive(false);
@@ -482,6 +486,22 @@ public class StgBase : MonoBehaviour {
 	protected virtual void setItem2UsePopUp() {}
 	protected virtual void setItem5UsePopUp() {}
 	protected virtual void setItem6UsePopUp() {}
+
+	/// <summary>
+	/// ろうそくを正しい順に灯した: ズームをフェードして bgzoom_rousoku2 に替え、ライター (item32) を使い切る (自分で持たないステージの分)
+	/// </summary>
+	private IEnumerator scRousokuFireClear() {
+		GC_GameManager.goAllNotActive.SetActive(true);
+		goZmBg.GetComponent<TweenAlpha>().enabled = true;
+		yield return new WaitForSeconds(1.5f);
+		setBottomObj("Game/ZmBg/bgzoom_rousoku2", ref goZmBg);
+		goZmBg.transform.FindChild("batu_daiyaru").gameObject.SetActive(false);
+		listItem.Remove("item32");
+		Destroy(GameObject.Find("item32icon(Clone)"));
+		GC_GameManager.goAllNotActive.SetActive(false);
+		MyMethod.setDestroyTag("Item");
+		setFirstItemBox();
+	}
 	#endregion
 
 	#region phone
@@ -641,6 +661,15 @@ public class StgBase : MonoBehaviour {
 		GC_GameManager.goAllNotActive.SetActive(true);
 		AppManager.instance.strLoadScene = "GameOver";
 		AppManager.instance.setMoveScene("Load");
+	}
+
+	/// <summary>
+	/// のぞき穴の二度目: 充血した目を見せ、3秒後ゲームオーバー (自分で持たないステージの分)
+	/// </summary>
+	private IEnumerator scJyuuketuEnd() {
+		goBg.transform.FindChild("jyuuketueye").gameObject.SetActive(true);
+		yield return new WaitForSeconds(3f);
+		setGameOver();
 	}
 	#endregion
 
