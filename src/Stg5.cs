@@ -43,7 +43,6 @@ public class Stg5 : StgBase {
 	private bool bItem9Gousei = false;
 
 	private bool bOnePeaceTvIn = false;
-	private bool bScNozokianaFirstAction = false;
 
 	//ダイヤル関連
 	private bool bUseKeyToRyousinSinsitu = false;

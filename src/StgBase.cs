@@ -62,6 +62,9 @@ public class StgBase : MonoBehaviour {
 	protected bool bItem14Get;
 	protected string BeforeGetKakusiStr, AfterMakeKakusiStr;
 
+	// のぞき穴を一度のぞいた (scNozokianaAction の後で立つ)
+	protected bool bScNozokianaFirstAction;
+
 	#region 内部
 	private TextAsset taStgCsvFile = null;     // CSVファイル
 	private string[,] strStgLoadText = null;   // csv文格納用 [行=会話番号, 0:文 4:Next/End]
@@ -81,6 +84,9 @@ public class StgBase : MonoBehaviour {
 	private const float COUNT_DOWN_TIME = 60f;
 	private const float PINCH_TIME = 20f;
 	private float fYuureiEnCount;
+
+	// のぞき穴の向こうの幽霊
+	private GameObject goYuureiZm;
 
 	// アイテム欄の１つ分の幅
 	private const float ITEM_BOX_WIDTH = 90f;
@@ -617,6 +623,31 @@ public class StgBase : MonoBehaviour {
 
 	protected void tmpNull() {
 		twpTmp = null;
+	}
+	#endregion
+
+	#region のぞき穴 (自分で持たないステージ用。持つステージは自分のものが先に呼ばれる)
+	/// <summary>
+	/// のぞき穴のズーム: 幽霊が見え、会話35
+	/// </summary>
+	protected IEnumerator scNozokianaAction() {
+		yield return new WaitForSeconds(1f);
+		setBottomObj("Game/Bg/yuureiZm", ref goYuureiZm);
+		yield return new WaitForSeconds(1f);
+		goBg.transform.FindChild("nozokianaZoom").gameObject.SetActive(false);
+		goBg.transform.FindChild("nozokianaZoomFrame").gameObject.SetActive(false);
+		ctrlTalk(35, true);
+		setAllNotActive(false);
+		bScNozokianaFirstAction = true;
+	}
+
+	/// <summary>
+	/// 二度目ののぞき穴: 呪いの目を見せ、３秒後ゲームオーバー
+	/// </summary>
+	protected IEnumerator scJyuuketuEnd() {
+		goBg.transform.FindChild("jyuuketueye").gameObject.SetActive(true);
+		yield return new WaitForSeconds(3f);
+		setGameOver();
 	}
 	#endregion
 
