@@ -473,8 +473,13 @@ public class StgBase : MonoBehaviour {
 		GC_GameManager.bZmItemSelect = false;
 
 		if (!bTalkTap && GC_GameManager.C_TalkObj.goParrent.activeSelf) {
-			// 文字送り中なら最速で終わらせる
-			ttTypingText.fIntervalQ = ttTypingText.fFastSpeedText;
+			// 文字送り中ならここで終わらせる (表示した所までを全文にして、次の textshow で締める)
+			if (ttTypingText.bAnimeStatus) {
+				ttTypingText.strMessageText = ttTypingText.strMessageText.Substring(0, ttTypingText.strViewText.Length);
+				ttTypingText.fIntervalQ = 0f;
+				ttTypingText.CancelInvoke("textshow");
+				ttTypingText.textshow();
+			}
 			setCloseTalk();
 			if (strStgLoadText[iNowTalkNo, 4] == "End") {
 				setEndTalkOption(new string[] { iNowTalkNo.ToString(), "0" });

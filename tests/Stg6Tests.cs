@@ -29,8 +29,8 @@ public class Stg6Tests {
         Assert.NotEqual("bgzoom_15_1_1", Get<UISprite>("Num1").spriteName);
         Host.Run(2f);                                                    // they go out: the torn piece is left
         Tap("kirehasi");
-        Host.Run(2f);
-        Tap("ZmItemBgBatu");                                             // closing the zoom: talk 8-9
+        Host.Run(0.3f);
+        Tap("ZmItemBgBatu");                                             // closing the half-typed comment: talk 8-9
         Talk(2);
         Host.Run(1.6f);
         Assert.Equal("Result", Host.Scene);
