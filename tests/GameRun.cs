@@ -43,6 +43,16 @@ static class GameRun {
         return GameRun.Get<StgBase>("SceneManager");
     }
 
+    /// <summary>Boots, then starts stage n from the stage select, as a player does.</summary>
+    public static void FromStgSelect(int n, params object[] prefs) {
+        Boot(prefs);
+        Host.Send("SceneManager", "nextScene", "StgSelect");
+        Host.Run(2.2f);
+        Host.Send("SceneManager", "startStg", n.ToString());
+        Host.Run(2.2f);
+        Assert.Equal("Game", Host.Scene);
+    }
+
     public static void Tap(params string[] names) {
         foreach (string s in names) Assert.True(Host.Tap(s), s);
     }

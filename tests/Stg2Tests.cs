@@ -6,12 +6,7 @@ public class Stg2Tests {
 
     /// <summary>Stage select starts stage 2; talk 1-3, SNS 4, talk 4, out of the closet.</summary>
     static void StartAndLeaveTheCloset() {
-        GameRun.Boot();
-        Host.Send("SceneManager", "nextScene", "StgSelect");
-        Host.Run(2.2f);
-        Host.Send("SceneManager", "startStg", "2");
-        Host.Run(2.2f);
-        Assert.Equal("Game", Host.Scene);
+        FromStgSelect(2);
         Host.Run(5f);
         Talk(3);
         Tap("PhoneBtn", "CloseSNS");

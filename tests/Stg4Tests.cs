@@ -15,12 +15,7 @@ public class Stg4Tests {
 
     [Fact]
     public void Stage4PlaysFromStageSelectToResult() {
-        GameRun.Boot("ClearStgNum", 3, "StageCreared", "111000");
-        Host.Send("SceneManager", "nextScene", "StgSelect");
-        Host.Run(2.2f);
-        Host.Send("SceneManager", "startStg", "4");
-        Host.Run(2.2f);
-        Assert.Equal("Game", Host.Scene);
+        FromStgSelect(4, "ClearStgNum", 3, "StageCreared", "111000");
         OutOfTheCloset();
         Tap("ToGenkan", "FooterLeft", "senmenjyo", "blood", "yes");    // room 5, 6, 7: the blood washed away
         Host.Run(1f);

@@ -8,12 +8,7 @@ public class Stg7Tests {
 
     /// <summary>From stage select through the photo and the flashback to talk 13, which starts the countdown.</summary>
     static void ToCountDown(string strItemGeted) {
-        GameRun.Boot("ItemGeted", strItemGeted);
-        Host.Send("SceneManager", "nextScene", "StgSelect");
-        Host.Run(2.2f);
-        Host.Send("SceneManager", "startStg", "7");
-        Host.Run(2.2f);
-        Assert.Equal("Game", Host.Scene);
+        FromStgSelect(7, "ItemGeted", strItemGeted);
         Host.Run(5f);
         Talk();                                                         // talk 1
         Tap("syasintate");                                              // the photo stand: talk 35
