@@ -140,6 +140,7 @@ public class StgBase : MonoBehaviour {
 			GC_GameManager.goBgTitle.SetActive(false);
 			GC_GameManager.C_TalkObj.goTap.SetActive(true);
 			GC_GameManager.goMask.SetActive(true);
+			GC_GameManager.goAllNotActive.SetActive(false);
 		}
 		bTalkTap = bTap;
 		iNowTalkNo = iTalkNo;
@@ -192,6 +193,7 @@ public class StgBase : MonoBehaviour {
 		GC_GameManager.uilFullLabel.text = string.Empty;
 		if (bTalkTap) {
 			GC_GameManager.goMask.SetActive(false);
+			GC_GameManager.goHeaderOff.SetActive(false);
 			GC_GameManager.C_FooterBtn.goParrent.SetActive(bFooterParrent);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(bFooterLeft);
 			GC_GameManager.C_FooterBtn.goRight.SetActive(bFooterRight);

@@ -16,6 +16,7 @@ public class GameTests {
         Host.Run(2.5f);
         Tap("CloseBtn");                                    // help closed: talk 1
         Talk();
+        Assert.Null(GameObject.Find("HeaderOff"));          // the talk's close lifts the header block
         Tap("BgOsiire(Clone)");                             // closet middle: talk 14, phone notice
         Talk();
         Tap("PhoneBtn", "CloseSNS");                        // SNS 2: talk 6

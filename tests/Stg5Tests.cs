@@ -29,6 +29,7 @@ public class Stg5Tests {
         Host.Run(1.6f);
         Tap("yes");
         Host.Run(5.1f);
+        Assert.Null(GameObject.Find("AllNotActive"));       // talk 9 lifted the block
         Talk();
         return stg;
     }
