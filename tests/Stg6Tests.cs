@@ -38,6 +38,37 @@ public class Stg6Tests {
         Assert.Equal("111111", PlayerPrefs.GetString("StageCreared"));
     }
 
+    [Fact]
+    public void Stage6SideItemsTheDiaryAndTheLighterOntoTheTangerine() {
+        Out();
+        Tap("FooterRight", "ToBg04", "mikan");                           // room 4: the tangerine, item33
+        Host.Run(2f);
+        Assert.Equal("Stg6 talk 16", Label);
+        Tap("ZmItemBgBatu", "item33icon(Clone)", "item33icon(Clone)");   // onto itself: the selection drops
+        Assert.False(Get<UISprite>("select33").enabled);
+        Assert.NotNull(GameObject.Find("item33icon(Clone)"));
+        Tap("ZmItemBgBatu", "ribingu", "ToGenkan", "zugara_bg5");        // room 5: item35
+        Host.Run(2f);
+        Tap("ZmItemBgBatu", "FooterLeft", "FooterLeft", "nikairouka");
+        Host.Run(2f);
+        Tap("ryousinsinnsitu", "lighter");                               // room 14: item32
+        Host.Run(2f);
+        Tap("ZmItemBgBatu", "backryousin", "jisitu", "futon", "zugara"); // room 12, under the futon: item34
+        Host.Run(2f);
+        Assert.Equal("Stg6 talk 18", Label);
+        Tap("ZmItemBgBatu", "backjisitu", "FooterLeft", "syosai", "koukannikki");  // the diary: hidden item25
+        Assert.Equal("000001", PlayerPrefs.GetString("ItemGeted"));
+        Assert.Null(GameObject.Find("item25icon(Clone)"));
+        Tap("ZmItemBgBatu");
+        Assert.NotNull(GameObject.Find("kakusiItemPanel(Clone)"));
+        Tap("item32icon(Clone)", "item33icon(Clone)");                   // the combine: item36
+        Assert.True(Get<TweenAlpha>("ZmItem_item36(Clone)").enabled);
+        Host.Run(2f);
+        Assert.Equal("Stg6 talk 17", Label);
+        Assert.Null(GameObject.Find("item33icon(Clone)"));
+        foreach (string s in new[] { "32", "34", "35", "36" }) Assert.NotNull(GameObject.Find("item" + s + "icon(Clone)"));
+    }
+
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
