@@ -1113,7 +1113,7 @@ public class Stg2 : StgBase
 			Destroy(goItemUseQuestion);
 			goItemUseQuestion			= null;
 
-			StartCoroutine("scNozokianaAction", 1f);
+			StartCoroutine("scNozokianaAction");
 		} else {
 			StartCoroutine("scJyuuketuEnd");
 		}

@@ -1905,7 +1905,7 @@ public class Stg3 : StgBase {
 		goItemUseQuestion = null;
 
 		// コルーチン
-		StartCoroutine ("scNozokianaAction",1.0f);
+		StartCoroutine ("scNozokianaAction");
 
 	}
 

@@ -1736,7 +1736,7 @@ public class Stg4 : StgBase
 		goBg.transform.FindChild("nozokianaZoomFrame").gameObject.SetActive(true);
 		GameObject.Destroy(goItemUseQuestion);
 		goItemUseQuestion = null;
-		StartCoroutine("scNozokianaAction",1f);
+		StartCoroutine("scNozokianaAction");
 	}
 
 

@@ -960,9 +960,9 @@ public class Stg5 : StgBase {
 
 		case "tukue":
 
-			// The desk stays locked until "item30" is used on it. Once the stuffed toy has been
-			// taken, every tap shows the opened drawer sprite instead.
-			if (!GC_GameManager.bItemSelect && !bNuigurumeGet) {
+			// The desk stays locked until "item30" is used on it. Then a tap opens the drawer, and
+			// once the stuffed toy has been taken it shows the empty drawer sprite instead.
+			if (!GC_GameManager.bItemSelect && !bUseItem30) {
 				AudioManager.instance._Play ("door_close");
 				ctrlTalk (39, true);
 				return;
@@ -977,14 +977,13 @@ public class Stg5 : StgBase {
 				GC_GameManager.goGrayScreen.SetActive(true);
 				bUseItem30 = true;
 			}
-			// This check runs even after the "item30" branch, so a tap could show the zoom twice
-			// if both conditions held. As it stands, the toy can only be taken after the desk has
-			// been unlocked.
-			if(bNuigurumeGet){
+			// The toy can only be taken after the desk has been unlocked, and the tap that unlocks
+			// it still has item30 selected, so the zoom is not shown twice.
+			if(bNuigurumeGet || (bUseItem30 && !GC_GameManager.bItemSelect)){
 				//開けるイベント
 				AudioManager.instance._Play ("study_open");
 				setBottomObj ("Game/ZmBg/bgzoom_tukue", ref goZmBg);
-				goZmBg.GetComponent<UISprite>().spriteName = "bgzoom_15_4";
+				if(bNuigurumeGet) goZmBg.GetComponent<UISprite>().spriteName = "bgzoom_15_4";
 				GC_GameManager.goGrayScreen.SetActive(true);
 			}
 
@@ -1959,7 +1958,7 @@ public class Stg5 : StgBase {
 		Destroy (goItemUseQuestion);
 		goItemUseQuestion = null;
 
-		StartCoroutine ("scNozokianaAction",1.0f);
+		StartCoroutine ("scNozokianaAction");
 
 	}
 

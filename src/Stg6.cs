@@ -1965,7 +1965,7 @@ public class Stg6 : StgBase
         Destroy(goItemUseQuestion);
         goItemUseQuestion = null;
 
-        StartCoroutine("scNozokianaAction", 1f);
+        StartCoroutine("scNozokianaAction");
     }
 
     public void setBloodClean()

@@ -1452,6 +1452,8 @@ public class Stg7:StgBase
                 StartCoroutine("scKaisouScene");
                 break;
             case "35" :
+                // The peephole's talk is 35 too, and it has no zoom open.
+                if (goZmBg == null) break;
                 goZmBg.GetComponent<BoxCollider>().enabled = true;
                 goZmBg.transform.FindChild("batu_daiyaru")
                     .gameObject.SetActive(true);
@@ -2070,7 +2072,7 @@ public class Stg7:StgBase
                 .SetActive(true);
             Destroy(goItemUseQuestion);
             goItemUseQuestion = null;
-            StartCoroutine("scNozokianaAction",1f);
+            StartCoroutine("scNozokianaAction");
         
         }
         

@@ -52,6 +52,7 @@ public class Stg5Tests {
         Host.Run(2f);
         Tap("ZmItemBgBatu", "item30icon(Clone)", "ZmItemBgBatu", "tukue");
         Talk();                                                         // talk 41: the drawer
+        Tap("batu_daiyaru", "item18icon(Clone)", "ZmItemBgBatu", "item18icon(Clone)", "tukue");  // closed, nothing selected: open again
         Tap("bgzoom_tukue(Clone)");                                     // item31
         Host.Run(2f);
         Tap("ZmItemBgBatu", "ToNikairouka", "FooterRight", "kaidan");

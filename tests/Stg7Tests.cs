@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static GameRun;
@@ -98,11 +97,16 @@ public class Stg7Tests {
     }
 
     [Fact]
-    public void TheBaseJyuuketuEndShowsTheEyeThenGameOver() {
-        StgBase stg = Stage(7);
+    public void ThePeepholeShowsTheGhostThenTheBaseJyuuketuEndOnASecondLook() {
+        Stage(7);
+        Host.Run(5f);
+        Talk();
         Host.Send("SceneManager", "moveView", "5");
-        typeof(Stg7).GetField("bScNozokianaFirstAction", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(stg, true);
-        Host.Send("SceneManager", "setNozokiana");                      // a second look through the peephole
+        Tap("nozokiana", "yes");                                        // the first look: the ghost, talk 35
+        Host.Run(2f);
+        Talk();
+        Assert.DoesNotContain(Host.Logs, l => l.Contains("Exception"));
+        Tap("nozokiana");                                               // a second look through the peephole
         Assert.NotNull(GameObject.Find("jyuuketueye"));
         Host.Run(3.1f);
         Assert.NotNull(GameObject.Find("GameOverFade(Clone)"));

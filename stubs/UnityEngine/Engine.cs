@@ -59,6 +59,8 @@ namespace UnityEngine {
 
         internal static IEnumerator CallForEnumerator(MonoBehaviour mb, string name, object arg) {
             MethodInfo m = FindMethod(mb.GetType(), name, arg != null, arg);
+            // unlike a message, a coroutine started with a value needs a method that takes it
+            if (m != null && arg != null && m.GetParameters().Length == 0) m = null;
             return m != null && typeof(IEnumerator).IsAssignableFrom(m.ReturnType) ? Invoke(mb, m, arg) as IEnumerator : null;
         }
 
