@@ -834,7 +834,7 @@ public class Stg1 : StgBase {
 		if(PPManager.instance.iClearStgNum < AppManager.instance.iChallengeStgNum) {
 			PPManager.instance.setPP("ClearStgNum", AppManager.instance.iChallengeStgNum);
 		}
-		PlayerPrefs.SetString("StageCreared", "100000");
+		upDateStringPrefs("StageCreared", 0, 6);
 		PlayerPrefs.Save();
 		AppManager.instance.strLoadScene = "Result";
 		AppManager.instance.setMoveScene("Load");

@@ -1044,7 +1044,7 @@ public class Stg2 : StgBase
 		}
 		// PlayerPrefs.Save is called after both writes so the progress is on disk before the scene
 		// changes.
-		PlayerPrefs.SetString("StageCreared", "110000");
+		upDateStringPrefs("StageCreared", 1, 6);
 		PlayerPrefs.Save();
 
 		// The target scene is stored before the move to the shared "Load" scene, which is expected

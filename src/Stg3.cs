@@ -1766,7 +1766,7 @@ public class Stg3 : StgBase {
 			PPManager.instance.setPP("ClearStgNum",AppManager.instance.iChallengeStgNum);
 		}
 		//=====カウントダウン解除によってのクリア=====
-		PlayerPrefs.SetString ("StageCreared", "111000");
+		upDateStringPrefs ("StageCreared", 2, 6);
 		PlayerPrefs.Save ();
 		AppManager.instance.strLoadScene = "Result";
 		AppManager.instance.setMoveScene("Load");

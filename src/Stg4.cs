@@ -872,9 +872,8 @@ public class Stg4 : StgBase
 		{
 			PPManager.instance.setPP("ClearStgNum", AppManager.instance.iChallengeStgNum);
 		}
-		// This overwrites the whole cleared-stage string with a fixed value, not a merge with the
-		// saved one.
-		PlayerPrefs.SetString("StageCreared","111100");
+		// Only this stage's mark is set, so the marks of stages cleared later are kept.
+		upDateStringPrefs("StageCreared", 3, 6);
 		PlayerPrefs.Save();
 		AppManager.instance.strLoadScene = "Result";
 		AppManager.instance.setMoveScene("Load");

@@ -1076,9 +1076,8 @@ public class Stg5 : StgBase {
 		GC_GameManager.goAllNotActive.SetActive (true);
 		yield return new WaitForSeconds (3.0f);
 
-		// This overwrites the whole cleared-stage string with a fixed value rather than updating a
-		// single position like the result path does.
-		PlayerPrefs.SetString ("StageCreared", "111110");
+		// Only this stage's mark is set, as the result path does.
+		upDateStringPrefs ("StageCreared", 4, 6);
 		PlayerPrefs.Save ();
 
 		AppManager.instance.strLoadScene = "NormalEnd";

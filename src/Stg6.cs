@@ -1359,7 +1359,7 @@ public class Stg6 : StgBase
             PPManager.instance.setPP("ClearStgNum", AppManager.instance.iChallengeStgNum);
         }
 
-        PlayerPrefs.SetString("StageCreared", "111111");
+        upDateStringPrefs("StageCreared", 5, 6);
         PlayerPrefs.Save();
         AppManager.instance.strLoadScene = "Result";
         AppManager.instance.setMoveScene("Load");

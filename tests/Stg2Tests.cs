@@ -6,7 +6,7 @@ public class Stg2Tests {
 
     /// <summary>Stage select starts stage 2; talk 1-3, SNS 4, talk 4, out of the closet.</summary>
     static void StartAndLeaveTheCloset() {
-        FromStgSelect(2);
+        FromStgSelect(2, "StageCreared", "100000");
         Host.Run(5f);
         Talk(3);
         Tap("PhoneBtn", "CloseSNS");

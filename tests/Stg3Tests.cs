@@ -5,8 +5,8 @@ using static GameRun;
 public class Stg3Tests {
 
     /// <summary>Stage 3 as stage select starts it; talk 1-3, SNS 6, talk 5, then out of the closet into room 1.</summary>
-    static void Out() {
-        Stage(3, "ClearStgNum", 2);
+    static void Out(int iCleared = 2, string strCleared = "110000") {
+        Stage(3, "ClearStgNum", iCleared, "StageCreared", strCleared);
         Host.Run(5.1f);
         Talk(3);                                                        // talk 1-3: phone notice
         Tap("PhoneBtn", "CloseSNS");                                    // SNS 6: talk 5
@@ -15,8 +15,8 @@ public class Stg3Tests {
     }
 
     /// <summary>On to the call (talk 68-70, the phone rings) and back down to room 2, item11 still selected.</summary>
-    static void ToTheRingingPhone() {
-        Out();
+    static void ToTheRingingPhone(int iCleared = 2, string strCleared = "110000") {
+        Out(iCleared, strCleared);
         Tap("FooterLeft", "FooterLeft", "sio");                         // room 2, room 3: salt (item8)
         Host.Run(2f);
         Tap("ZmItemBgBatu", "ToBg04", "water");                         // room 4: water (item9)
@@ -46,9 +46,11 @@ public class Stg3Tests {
         Tap("FooterRight", "FooterRight", "ribingu", "FooterLeft");     // room 6, 5, 1, 2
     }
 
-    [Fact]
-    public void Stage3PlaysFromItsStartToResultWithTheBirthdayCard() {
-        ToTheRingingPhone();
+    [Theory]
+    [InlineData(2, "110000", 3, "111000")]
+    [InlineData(6, "111111", 6, "111111")]                                 // a replay keeps the later stages' marks
+    public void Stage3PlaysFromItsStartToResultWithTheBirthdayCard(int iCleared, string strCleared, int iClearedAfter, string strClearedAfter) {
+        ToTheRingingPhone(iCleared, strCleared);
         Tap("birthdaycard");                                            // item11 on it: hidden item 22
         Assert.Equal("001000", PlayerPrefs.GetString("ItemGeted"));
         Host.Run(2f);
@@ -62,8 +64,8 @@ public class Stg3Tests {
         Talk(7);
         Host.Run(1.6f);
         Assert.Equal("Result", Host.Scene);
-        Assert.Equal(3, PlayerPrefs.GetInt("ClearStgNum"));
-        Assert.Equal("111000", PlayerPrefs.GetString("StageCreared"));
+        Assert.Equal(iClearedAfter, PlayerPrefs.GetInt("ClearStgNum"));
+        Assert.Equal(strClearedAfter, PlayerPrefs.GetString("StageCreared"));
     }
 
     [Theory]

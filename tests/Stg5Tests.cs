@@ -6,7 +6,7 @@ public class Stg5Tests {
 
     /// <summary>Stage 5 from its start to the door question at the first knock.</summary>
     static StgBase ToTheDoor() {
-        StgBase stg = Stage(5);
+        StgBase stg = Stage(5, "StageCreared", "111100");
         Host.Run(6f);
         Talk(3);                                            // talks 1-3: phone notice
         Tap("PhoneBtn", "CloseSNS");                        // SNS 10: talk 5

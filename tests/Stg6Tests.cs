@@ -6,7 +6,7 @@ public class Stg6Tests {
 
     /// <summary>Stage 6 from its start: talk 1-6, the phone (SNS 13), out of the closet into room 1.</summary>
     static StgBase Out() {
-        StgBase stg = Stage(6);
+        StgBase stg = Stage(6, "StageCreared", "111110");
         Host.Run(5f);
         Talk(6);
         Tap("PhoneBtn", "CloseSNS", "OsiireClose", "ToOut");
