@@ -9,7 +9,7 @@ public class AdsWWW : MonoBehaviour {
 
 	/// <summary>
 	/// Waits until the request finishes or fTimeOut seconds pass, whichever comes first; on timeout
-	/// the request is left unfinished, so callers must check error or text themselves.
+	/// the request is left unfinished, so callers must check isDone and error themselves.
 	/// </summary>
 	IEnumerator ResponceCheckForTimeOutWWW(WWW www, float fTimeOut) {
 		float fRequestTime = Time.time;		
@@ -64,10 +64,13 @@ public class AdsWWW : MonoBehaviour {
 
 		bool bChkLocal = false;
 		bool bFileLoad = false;
+		// Without a version reply the stored version is kept.
+		int iServerVer = iFileVer;
 
 		yield return StartCoroutine(ResponceCheckForTimeOutWWW(wwwVer, AdsManager.instance.C_AdsWWWInfo.fTimeOut));
 
-		if (wwwVer.error != null) {
+		// A request still unfinished at the timeout has no error yet, and counts as failed.
+		if (wwwVer.error != null || !wwwVer.isDone) {
 			if(bDebugLog)
 				Debug.Log("Ver Connect Failded");
 			// With no version server and no stored version there is no known cache, so ads start
@@ -82,7 +85,8 @@ public class AdsWWW : MonoBehaviour {
 				Debug.Log("Ver Connect Success");
 			// int.Parse throws on a non-numeric reply, which ends the coroutine before AdAwake
 			// runs.
-			if(int.Parse(wwwVer.text) <= iFileVer) {
+			iServerVer = int.Parse(wwwVer.text);
+			if(iServerVer <= iFileVer) {
 				if(bDebugLog)
 					Debug.Log("Local Success Start");
 
@@ -97,7 +101,7 @@ public class AdsWWW : MonoBehaviour {
 			WWW www = new WWW("file://" + Application.temporaryCachePath + "/" + AdsManager.instance.C_AdsWWWInfo.Setting);
 			yield return StartCoroutine(ResponceCheckForTimeOutWWW(www, AdsManager.instance.C_AdsWWWInfo.fTimeOut));
 
-			if (www.error != null) {
+			if (www.error != null || !www.isDone) {
 				if(bDebugLog)
 					Debug.Log("Local Connect Failed");
 				bFileLoad = false;
@@ -120,7 +124,7 @@ public class AdsWWW : MonoBehaviour {
 			
 			yield return StartCoroutine(ResponceCheckForTimeOutWWW(www, AdsManager.instance.C_AdsWWWInfo.fTimeOut));
 			
-			if (www.error != null) {
+			if (www.error != null || !www.isDone) {
 				if(bDebugLog)
 					Debug.Log("Json Connect Failed");
 				AdsManager.instance.AdAwake();
@@ -140,9 +144,9 @@ public class AdsWWW : MonoBehaviour {
 				// The version is stored only after the file is written, so a failed download never
 				// marks a stale cache as current.
 				if(AdsManager.instance.C_AdsWWWInfo.bModeDev) {
-					PlayerPrefs.SetInt("AdsVer_AndroidDev", int.Parse(wwwVer.text));
+					PlayerPrefs.SetInt("AdsVer_AndroidDev", iServerVer);
 				} else {
-					PlayerPrefs.SetInt("AdsVer_AndroidPub", int.Parse(wwwVer.text));
+					PlayerPrefs.SetInt("AdsVer_AndroidPub", iServerVer);
 				}
 
 				PlayerPrefs.Save();

@@ -196,7 +196,7 @@ public class WebViewManager : MonoBehaviour
 
 	/// <summary>
 	/// Waits one frame at a time until the request finishes or fTimeOut seconds of game time pass;
-	/// on timeout the request is left running and the caller reads whatever state it has.
+	/// on timeout the request is left running, and the caller counts it as failed.
 	/// </summary>
 	IEnumerator ResponceCheckForTimeOutWWW(WWW www, float fTimeOut)
 	{
@@ -225,9 +225,9 @@ public class WebViewManager : MonoBehaviour
 		WWW		www = new WWW(GetFileURL);
 		yield return StartCoroutine(ResponceCheckForTimeOutWWW(www, fConnectWaitTime));
 		
-		// A timed-out request that has not finished can still have a null error, so the success
-		// branch may run on incomplete data.
-		if(www.error != null)
+		// A timed-out request that has not finished can still have a null error, so it counts as
+		// failed.
+		if(www.error != null || !www.isDone)
 		{
 			if(bDebugLog)	Debug.Log("WebView Connect Failed");
 		}

@@ -1,5 +1,9 @@
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +54,46 @@ public class AdsTests {
         Assert.Equal(0f, AdsManager.instance.CArr_AdsBanner[0].gcAdsBanner.C_AdsDataBanner.fSwitchTime);
         Assert.False(PlayerPrefs.HasKey("AdsVer_AndroidPub"));
         Assert.True(GameRun.Get<ZucksAdNetworkBanner>("AdsBanner1").bShown);
+    }
+
+    [Fact]
+    public void AFailedVersionRequestWithAStoredVersionAndNoCacheStillAppliesTheDownloadedSettings() {
+        GameRun.Fresh("AdsVer_AndroidPub", 2);
+        string url = Serve("3", JSON);
+        File.Delete(Path.Combine(strServer, "ver.txt"));
+        StartWith(url);
+        Assert.Equal(12f, AdsManager.instance.CArr_AdsBanner[0].gcAdsBanner.C_AdsDataBanner.fSwitchTime);
+        Assert.Equal(2, PlayerPrefs.GetInt("AdsVer_AndroidPub"));
+        Assert.True(GameRun.Get<ZucksAdNetworkBanner>("AdsBanner1").bShown);
+    }
+
+    /// <summary>A loopback server of the test's own: it answers ver.txt with "3" unless bHoldVer, and holds every other request unanswered.</summary>
+    static TcpListener Hold(bool bHoldVer) {
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        Task.Run(async () => {
+            while (true) {
+                TcpClient c = await server.AcceptTcpClientAsync();
+                if (bHoldVer || !new StreamReader(c.GetStream()).ReadLine().Contains("/ver.txt")) continue;
+                c.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 1\r\nConnection: close\r\n\r\n3"));
+                c.Close();
+            }
+        });
+        return server;
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AVersionOrSettingsRequestSlowerThanTheTimeOutCountsAsFailedAndTheAdsStart(bool bHoldVer) {
+        TcpListener server = Hold(bHoldVer);
+        GameRun.Fresh();
+        StartWith("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/");
+        Host.Run(10.5f);
+        server.Stop();
+        Assert.True(GameRun.Get<ZucksAdNetworkBanner>("AdsBanner1").bShown);
+        Assert.False(PlayerPrefs.HasKey("AdsVer_AndroidPub"));
+        Assert.False(File.Exists(Path.Combine(Application.temporaryCachePath, "ads.json")));
     }
 
     [Fact]

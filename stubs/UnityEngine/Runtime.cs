@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace UnityEngine {
 
@@ -112,18 +113,27 @@ namespace UnityEngine {
         static readonly HttpClient client = new HttpClient();
         public string url, error;
         public byte[] bytes = new byte[0];
-        public bool isDone = true;
+        Task task;
+        public bool isDone { get { return task == null || task.IsCompleted; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public WWW(string url) {
             this.url = url;
             try {
                 // a relative file:// path is read from the game's root folder
                 if (url.StartsWith("file://")) bytes = File.ReadAllBytes(Path.Combine(Host.Root, url.Substring(7)));
-                else {
-                    HttpResponseMessage r = client.GetAsync(url).GetAwaiter().GetResult();
-                    bytes = r.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-                    if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
-                }
+                // http: a reply within a second of real time is in at once; a slower one finishes
+                // in the background, as on a device, while the game clock runs on
+                else { task = Fetch(); task.Wait(1000); }
+            } catch (Exception e) {
+                error = e.Message;
+            }
+        }
+        async Task Fetch() {
+            try {
+                HttpResponseMessage r = await client.GetAsync(url);
+                byte[] b = await r.Content.ReadAsByteArrayAsync();
+                if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+                bytes = b;
             } catch (Exception e) {
                 error = e.Message;
             }
