@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Persistent sound player holding up to MAX_SOUND named slots, each owning its own AudioSource
-/// added to this object. Only one volume fade runs at a time, across all slots.
+/// added to this object. Only one volume fade is tracked (and cancelled) at a time, across all slots.
 /// </summary>
 public class AudioManager : MonoBehaviour
 {
@@ -474,8 +474,10 @@ public class AudioManager : MonoBehaviour
                 && SoundName == C_SoundClass[iLen].SoundName
                 && C_SoundClass[iLen].ASource.isPlaying)
             {
-                // Only a sound currently playing fades; otherwise nothing happens.
-                StopIE_Coroutine();
+                // Only a sound currently playing fades; otherwise nothing happens. A fade running
+                // on another slot goes on to its end untracked, so its sound still stops.
+                if (iLen == st_IECoroutineControlINDEX)
+                    StopIE_Coroutine();
                 IE_Coroutine    = IE_StopSoundEffect(iLen, StopTime);
                 st_IECoroutineControlINDEX  = iLen;
                 StartCoroutine(IE_Coroutine);
@@ -546,7 +548,6 @@ public class AudioManager : MonoBehaviour
                 for (int iLen2 = 0; iLen2 < MAX_SOUND; iLen2++)
                 {
                     if (null != C_SoundClass[iLen2].ASource
-                        && null != C_SoundClass[iLen2].ASource.clip
                         && SoundName[iLen] == C_SoundClass[iLen2].SoundName)
                     {
                         if (iLen2 == st_IECoroutineControlINDEX)
@@ -572,7 +573,6 @@ public class AudioManager : MonoBehaviour
                 for (int iLen = 0; iLen < MAX_SOUND; iLen++)
                 {
                     if (null != C_SoundClass[iLen].ASource
-                        && null != C_SoundClass[iLen].ASource.clip
                         && enumSelectSoundType == C_SoundClass[iLen].enSoundType)
                         RefreshAudioSource(iLen);
                 }

@@ -495,9 +495,7 @@ public class ProfileManager : MonoBehaviour
             else
             {
                 goCharNameProfs[i].SetActive(false);
-                // Hides whatever goSerif refers to at that point, so its state depends on the loop
-                // order.
-                goSerif.SetActive(false);
+                goCharNameProfs[i].transform.FindChild("serif").gameObject.SetActive(false);
             }
         }
     }

@@ -53,7 +53,7 @@ public class ResultManager : MonoBehaviour {
 		// Guards against a second tap during the 2-second fade; without it the challenge stage
 		// number would be incremented more than once.
 		if(bNextBtnUsed){ return;}
-		goAllNonActive.SetActive(false);
+		goAllNonActive.SetActive(true);
 		AudioManager.instance._Play("button");
 		AppManager.instance.iChallengeStgNum++;
 		// Only the first element of the button arguments is used, as the scene name handed to the

@@ -278,6 +278,7 @@ public class Stg1 : StgBase {
 			break;
 		// Leaves the closet for room 1 and fades out the closet background through its TweenAlpha.
 		case "Out":
+			bOsiireIn = false;
 
 			// 新しい背景設置
 			Destroy(goBg);
@@ -815,6 +816,7 @@ public class Stg1 : StgBase {
 
 		// ActiveのGameObject設置
 		setObjBaseBgOsiire();
+		bOsiireIn = true;
 
 		// 追加演出
 		if(bScTVOFFTalk){

@@ -659,13 +659,13 @@ public class Stg4 : StgBase
 			break;
 
 		case "ryousinsinnsitu":
-			// The first use of any selected item on this door sets the unlock flag and removes
-			// item14; after that, the door opens on every tap.
+			// The first use of item14 on this door sets the unlock flag and removes it; after that,
+			// the door opens on every tap.
 			if(!GC_GameManager.bItemSelect && !bUseKeyToRyousinSinsitu)
 			{
 				AudioManager.instance._Play("door_close");
 				ctrlTalk(30, true);
-			}else if(GC_GameManager.bItemSelect && !bUseKeyToRyousinSinsitu)
+			}else if(GC_GameManager.bItemSelect && strItemNameForUse == "item14" && !bUseKeyToRyousinSinsitu)
 			{
 				AudioManager.instance._Play("door_key");
 				ctrlTalk(31, true);

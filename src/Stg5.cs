@@ -1019,8 +1019,11 @@ public class Stg5 : StgBase {
 			// Placing the toy in the bath consumes "item31" and sets bPutNuigurumi. Because of
 			// that flag, later rebuilds of Bg08 show the toy in the bath instead of the empty tub.
 			if(GC_GameManager.bItemSelect && strItemNameForUse == "item31"){
+				chkOffSelectItemHide ();
 				Destroy (GameObject.Find ("item31icon(Clone)"));
 				listItem.Remove ("item31");
+				GC_GameManager.bItemSelect = false;
+				setFirstItemBox ();
 				goBg.transform.FindChild ("yokusou").gameObject.SetActive (false);
 				goBg.transform.FindChild ("nuigurumi_yokusou").gameObject.SetActive (true);
 				bPutNuigurumi = true;
@@ -1229,7 +1232,7 @@ public class Stg5 : StgBase {
 			return;
 		}
 		if (strItemNameForGousei == null) {
-			GameObject.Find ("select" + strItemNameForGousei.Replace ("item", string.Empty)).GetComponent<UISprite> ().enabled = false;
+			chkOffSelectItemHide ();
 			GC_GameManager.bItemSelect = false;
 			return;
 		}

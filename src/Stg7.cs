@@ -1145,8 +1145,11 @@ public class Stg7:StgBase
                 // keeps showing the plush on later visits.
                 if (GC_GameManager.bItemSelect && 
                     strItemNameForUse == "item31") {
+                    chkOffSelectItemHide();
                     Destroy(GameObject.Find("item31icon(Clone)"));
                     listItem.Remove("item31");
+                    GC_GameManager.bItemSelect = false;
+                    setFirstItemBox();
                     goBg.transform.FindChild("yokusou").gameObject
                         .SetActive(false);
                     goBg.transform.FindChild("nuigurumi_yokusou").gameObject
@@ -1375,9 +1378,7 @@ public class Stg7:StgBase
         {
             if (!GC_GameManager.bItemSelect) return;
             if (strItemNameForGousei == null) {
-                    GameObject.Find("select" + 
-                        strItemNameForGousei.Replace("item",string.Empty))
-                            .GetComponent<UISprite>().enabled = false;
+                    chkOffSelectItemHide();
                     GC_GameManager.bItemSelect = false;
                     return;
                     }

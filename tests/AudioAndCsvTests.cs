@@ -46,6 +46,16 @@ public class AudioManagerTests {
         Host.Run(0.6f);
         Assert.False(Source("button").isPlaying);
         Assert.Equal(1f, Source("button").volume);
+
+        audio._SetData("cancel", enumSoundType.BGM, false, 1f, true);
+        audio._Play("button");
+        audio._Play("cancel");
+        audio._StopEffect("button", 1f);
+        Host.Run(0.3f);
+        audio._StopEffect("cancel", 1f);                // a second fade-out while the first runs
+        Host.Run(1.1f);
+        Assert.False(Source("button").isPlaying || Source("cancel").isPlaying);
+        Assert.Equal(1f, Source("button").volume);
     }
 
     [Fact]

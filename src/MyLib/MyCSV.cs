@@ -20,11 +20,10 @@ namespace MyLib {
             string[] csvRetu = csvText.Split("\n"[0]);
  
             int colcount = 0;
-            // The loop breaks after one pass, so the column count comes from the first line only.
+            // The column count is the widest line's.
             for(int i = 0; i < csvRetu.Length; i++) {
                 string[] strGyo = SplitCsvLine(csvRetu[i]);
                 colcount = Mathf.Max(colcount, strGyo.Length);
-                break;
             }
 
             //行[]列[]の順で配列宣言
