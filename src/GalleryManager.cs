@@ -179,7 +179,6 @@ public class GalleryManager : MonoBehaviour {
 			return;
 		}
 		
-		// The value 2 is passed as-is to AdsManager's video call.
 		AdsManager.instance.ctrlShowVideo(2);
 
 	}

@@ -45,8 +45,7 @@ public class GameOver : MonoBehaviour {
 
 		uisSunaEnd.enabled = false;
 
-        // Started by name so it runs as a string-started coroutine; the rename of scSunaBg must
-        // match this string.
+        // Started by name so it runs as a string-started coroutine.
         StartCoroutine("scSunaBg");
     }
 

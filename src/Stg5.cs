@@ -428,8 +428,6 @@ public class Stg5 : StgBase {
 	}
 
 	protected override void setObjOpteBg11(){
-		// The first-visit flag is not set here, so dialogue 29 plays on every entry unless it is
-		// set elsewhere.
 		if (!bFirstShowPlaceBg11) {
 			ctrlTalk (29, true);
 		}

@@ -85,8 +85,6 @@ public class Stg6 : StgBase
         GC_GameManager.goHeaderOff.SetActive(true);
         GC_GameManager.goMask.SetActive(true);
         setCsvData();
-        // The coroutine is started by its name as a string, so renaming scStgStart breaks it
-        // without a compile error. The 5 s delay is passed to fTime.
         StartCoroutine("scStgStart", 5f);
         bYuureiEnCountMode = true;
 
