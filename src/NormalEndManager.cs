@@ -61,8 +61,6 @@ public class NormalEndManager : MonoBehaviour {
     //真エンド用のフェードインアウトタイマー
     int iFadeTmpNo = 0;
 
-    static Dictionary<string, int> hv;
-
 	void Awake(){
         uisCharName = goCharName.GetComponent<UISprite>();
         uisCharFace = goCharFace.GetComponent<UISprite>();

@@ -97,9 +97,6 @@ public class Stg4 : StgBase
 		AudioManager.instance._SetData("door_key", enumSoundType.SE, false, 0.30f, false);
 		AudioManager.instance._SetData("cipher_tap", enumSoundType.SE, false, 0.30f, false);
 		AudioManager.instance._SetData("cipher_release", enumSoundType.SE, false, 0.30f, false);
-		AudioManager.instance._SetData("wipe_photo", enumSoundType.SE, false, 0.30f, false);
-		AudioManager.instance._SetData("bed_open", enumSoundType.SE, false, 0.30f, false);
-		AudioManager.instance._SetData("musicbox_BGM", enumSoundType.SE, false, 0.30f, false);
 		AudioManager.instance._SetData("stage_BGM2", enumSoundType.BGM, false, 0.5f, true);
 		AudioManager.instance._Play("stage_BGM3");
 		
@@ -407,7 +404,6 @@ public class Stg4 : StgBase
 	override protected void setObjOpteBg12 ()
 	{
 		goBg.transform.FindChild("syasintate").gameObject.SetActive(true);
-		goBg.transform.FindChild("orugoruunder").gameObject.SetActive(true);
 		goBg.transform.FindChild("orugoruunder").gameObject.SetActive(true);
 		GC_GameManager.C_FooterBtn.goParrent.SetActive(true);
 		GC_GameManager.C_FooterBtn.goRight.SetActive(false);

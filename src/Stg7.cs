@@ -51,17 +51,6 @@ public class Stg7:StgBase
     private string strRousokuFire = null;
     private bool bPutNuigurumi = false;
 
-    /// <summary>
-    /// These tables are static, so they are shared across stage instances and not reset per
-    /// instance.
-    /// </summary>
-    private static Dictionary<string,int> dicCursorParam;
-    private static Dictionary<string,int> dicMoveView;
-    private static Dictionary<string,int> dicMoveViewOption;
-    private static Dictionary<string,int> dicHideObj;
-    private static Dictionary<string,int> dicHere;
-    private static Dictionary<string,int> dicOneShot;
-    private static Dictionary<string,int> dicItemTag;
     #endregion
     
     #region Init
@@ -92,10 +81,6 @@ public class Stg7:StgBase
             bKakusiItemAllComp = true;
             }
 
-        AudioManager.instance._SetData("stage_BGM1",enumSoundType.BGM,false,
-            0.5f,true);
-        AudioManager.instance._SetData("stage_BGM3",enumSoundType.BGM,false,
-            0.3f,true);
         AudioManager.instance._SetData("stage_BGM1",enumSoundType.BGM,false,
             0.5f,true);
         AudioManager.instance._SetData("stage_BGM3",enumSoundType.BGM,false,

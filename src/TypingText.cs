@@ -27,11 +27,6 @@ public class TypingText : MonoBehaviour
 
     private GameManager GC_GameManager;
 
-    public TypingText()
-    {
-
-    }
-
     // Use this for initialization
     void Start()
     {

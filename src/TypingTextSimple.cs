@@ -32,10 +32,6 @@ public class TypingTextSimple : MonoBehaviour
 
     private int iScene = 0;
 
-    public TypingTextSimple()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {

@@ -8,11 +8,6 @@ public class showhelp : MonoBehaviour {
 
     private GameManager GC_GameManager;
 
-    public showhelp()
-    {
-
-    }
-
     /// <summary>
     /// The help overlay appears only on challenge stage 1. It is placed under the middle object at
     /// local origin and unit scale, and the mask is hidden.
