@@ -306,11 +306,11 @@ public class Stg1 : StgBase {
 			// closet.
 			if(bOsiireIn){return;}
 			AudioManager.instance._Play("curtain");
-			UISprite scTmp = goBg.transform.FindChild("katen").GetComponent<UISprite>();
-			if(scTmp.spriteName == "bg02_1") {
-				scTmp.spriteName = "bg02_2";
+			UISprite uisTmp = goBg.transform.FindChild("katen").GetComponent<UISprite>();
+			if(uisTmp.spriteName == "bg02_1") {
+				uisTmp.spriteName = "bg02_2";
 			} else {
-				scTmp.spriteName = "bg02_1";
+				uisTmp.spriteName = "bg02_1";
 			}
 			break;
 		}

@@ -10,27 +10,26 @@ namespace MyLib {
         public static string[,] CSVLoad(ref TextAsset csvtext) {
             // Returns rows by columns; see SplitCsvGrid for the row and column counts that are
             // kept.
-            string[,] strCvs = SplitCsvGrid(csvtext.text);
-            return strCvs;
+            return SplitCsvGrid(csvtext.text);
         }
 
         public static string[,] SplitCsvGrid(string csvText) {
             // The text is split on '\n' only, so any '\r' stays at the end of each line for
             // SplitCsvLine to handle.
-            string[] csvRetu = csvText.Split("\n"[0]);
+            string[] csvGyo = csvText.Split("\n"[0]);
  
             int colcount = 0;
             // The column count is the widest line's.
-            for(int i = 0; i < csvRetu.Length; i++) {
-                string[] strGyo = SplitCsvLine(csvRetu[i]);
+            for(int i = 0; i < csvGyo.Length; i++) {
+                string[] strGyo = SplitCsvLine(csvGyo[i]);
                 colcount = Mathf.Max(colcount, strGyo.Length);
             }
 
             //行[]列[]の順で配列宣言
-            string[,] csvData = new string[csvRetu.Length-1, colcount-1];
+            string[,] csvData = new string[csvGyo.Length-1, colcount-1];
 
-            for(int row = 0; row < csvRetu.Length-1; ++ row) {
-                string[] line = SplitCsvLine(csvRetu[row]);
+            for(int row = 0; row < csvGyo.Length-1; ++ row) {
+                string[] line = SplitCsvLine(csvGyo[row]);
  
                 for(int column = 0; column < line.Length-1; ++ column) {
                     csvData[row, column] = line[column];
