@@ -711,7 +711,7 @@ public class Stg3 : StgBase {
 		// リビングへ 
 		case "ribingu":
 
-			UnityEngine.Object.Destroy(goBg);
+			Object.Destroy(goBg);
 			goBg = null;
 			moveView(new string[]{"1"});
 			break;
@@ -950,7 +950,7 @@ public class Stg3 : StgBase {
 			goBgOsiire.transform.Find("OsiireOpen").GetComponent<UISprite>().enabled = true;
 
 			// TVに女の子が表示されていてワンピースのTV会話がまだなら会話させる
-			if (UnityEngine.GameObject.Find("onnnanoko").GetComponent<UISprite>().enabled && !bOnePeaceTvIn) {
+			if (GameObject.Find("onnnanoko").GetComponent<UISprite>().enabled && !bOnePeaceTvIn) {
 
 				ctrlTalk (11,true);
 				bOnePeaceTvIn = true;
@@ -1287,7 +1287,7 @@ public class Stg3 : StgBase {
 			break;
 		}
 	}
-	protected System.Collections.IEnumerator yuureiTalkStart(float fTime) {											//コルーチン追加120
+	protected IEnumerator yuureiTalkStart(float fTime) {											//コルーチン追加120
 		
 		GC_GameManager.goAllNotActive.SetActive(true);
 		//指定秒数待機
@@ -1299,7 +1299,7 @@ public class Stg3 : StgBase {
 		
 	}
 
-	protected System.Collections.IEnumerator scStartSNS(float fTime) {											
+	protected IEnumerator scStartSNS(float fTime) {											
 		
 		GC_GameManager.goNormalNotActive.SetActive(true);
 		// スマホ通知アクティブ化
@@ -1363,7 +1363,7 @@ public class Stg3 : StgBase {
 
 	}
 
-	protected System.Collections.IEnumerator scTVOFFTalk() {											//コルーチン追加
+	protected IEnumerator scTVOFFTalk() {											//コルーチン追加
 		yield return new WaitForSeconds (1.0f);
 
 		// クリックしたらTV会話
@@ -1377,7 +1377,7 @@ public class Stg3 : StgBase {
 	//-----------------------------------------------
 	private void TVsuna() {
 
-		UnityEngine.GameObject.Find("TVOn").GetComponent<UISprite>().spriteName = "";
+		GameObject.Find("TVOn").GetComponent<UISprite>().spriteName = "";
 	}
 
 	//-----------------------------------------------
@@ -1424,7 +1424,7 @@ public class Stg3 : StgBase {
 			//押入れ外のほうが動かなかったので変更しました。
 			AudioManager.instance._Stop( new string[]{"stage_BGM3"} );
 			AudioManager.instance._Play( "stage_BGM1" );
-			UnityEngine.Object.Destroy(goBg);
+			Object.Destroy(goBg);
 			goBg = null;
 			// Bg01 is rebuilt from the prefab, so the phone visibility must be set again from
 			// bCallTalk each time.
@@ -1461,7 +1461,7 @@ public class Stg3 : StgBase {
 			
 			AudioManager.instance._Stop( new string[]{"stage_BGM3"} );
 			AudioManager.instance._Play( "stage_BGM1" );
-			UnityEngine.Object.Destroy(goBg);
+			Object.Destroy(goBg);
 			goBg = null;
 			setObjBaseBg13 ();
 			setObjOpteBg13 ();
@@ -1484,7 +1484,7 @@ public class Stg3 : StgBase {
 			// の・ぞ・き・あ・な、以外ならば
 			if (!bScNozokianaFirstAction || bStartCountDown) {
 
-				UnityEngine.Object.Destroy(goBg);
+				Object.Destroy(goBg);
 				goBg = null;
 				setBottomObj("Game/Bg/Bg01",ref goBg);
 
@@ -1685,7 +1685,7 @@ public class Stg3 : StgBase {
 	}
 
 	// 幽霊出現から一定時間経過で幽霊を消す処理
-	private System.Collections.IEnumerator scGoodBayYuurei() {											//コルーチン追加
+	private IEnumerator scGoodBayYuurei() {											//コルーチン追加
 		yield return new WaitForSeconds (1.0f);
 
 		// 幽霊オブジェクトを削除する
@@ -1751,7 +1751,7 @@ public class Stg3 : StgBase {
 	// リザルト画面に移動する時の間隔
 	//--------------------------------------
 	
-	private System.Collections.IEnumerator scGoToResult() {											//コルーチン追加
+	private IEnumerator scGoToResult() {											//コルーチン追加
 		
 		// Input is blocked, then a fade runs before the save and scene change, so taps cannot
 		// interrupt the clear.
@@ -1810,7 +1810,7 @@ public class Stg3 : StgBase {
 	// -----------------------------
 	// 00  ステージ３開始コルーチン
 	// -----------------------------
-	private System.Collections.IEnumerator scStg3Start(float fTime) {
+	private IEnumerator scStg3Start(float fTime) {
 
 		// 指定秒数待つ
 		yield return new WaitForSeconds(fTime);		// コルーチン追加120
@@ -1823,7 +1823,7 @@ public class Stg3 : StgBase {
 	// -----------------------------
 	// アイテム5 カタカタ
 	// -----------------------------
-	private System.Collections.IEnumerator scUseItem5() {
+	private IEnumerator scUseItem5() {
 
 		// クリック出来ないようにする
 		setAllNotActive (true);
@@ -1851,7 +1851,7 @@ public class Stg3 : StgBase {
 	// -----------------------------
 	// アイテム10 すうっと消える
 	// -----------------------------
-	private System.Collections.IEnumerator scUseItem10() {
+	private IEnumerator scUseItem10() {
 
 		// 0.1秒待つ
 		yield return new WaitForSeconds(0.1f);
@@ -1910,7 +1910,7 @@ public class Stg3 : StgBase {
 	}
 
 	// のぞきあなジャジャーン演出
-	private System.Collections.IEnumerator scNozokianaAction() {
+	private IEnumerator scNozokianaAction() {
 
 		// 1.0秒待つ
 		yield return new WaitForSeconds(1.0f);
@@ -1949,7 +1949,7 @@ public class Stg3 : StgBase {
 	}
 
 	// 呪殺エンドコルーチン（呪殺画像表示から３秒後ゲームオーバー）
-	private System.Collections.IEnumerator scJyuuketuEnd() {
+	private IEnumerator scJyuuketuEnd() {
 		
 		// 呪殺される画像を表示する
 		goBg.transform.FindChild("jyuuketueye").gameObject.SetActive(true);
@@ -1963,7 +1963,7 @@ public class Stg3 : StgBase {
 	}
 
 	// カウントダウン解除後の会話
-	private System.Collections.IEnumerator scKaijyoTalk() {
+	private IEnumerator scKaijyoTalk() {
 		
 		yield return new WaitForSeconds(2.0f);
 		
@@ -2034,7 +2034,7 @@ public class Stg3 : StgBase {
 	}
 	
 	// 階段からおちるコルーチン
-	private System.Collections.IEnumerator scKaidanTo9() {
+	private IEnumerator scKaidanTo9() {
 		
 		AudioManager.instance._Play("stair_1");		// SE
 		
@@ -2050,7 +2050,7 @@ public class Stg3 : StgBase {
 	}
 	
 	// 階段を登るコルーチン
-	private System.Collections.IEnumerator scKaidanTo10() {
+	private IEnumerator scKaidanTo10() {
 		
 		AudioManager.instance._Play("stair_2");		// SE
 

@@ -77,7 +77,7 @@ public class Stg7:StgBase
         setFooterBtnParamOpt();
         // The all-hidden-items flag is set only when the saved string is exactly six '1'
         // characters.
-        if (PlayerPrefs.GetString("ItemGeted").ToString() == "111111") {
+        if (PlayerPrefs.GetString("ItemGeted") == "111111") {
             bKakusiItemAllComp = true;
             }
 

@@ -14,7 +14,7 @@ public class ZucksAdStartShowInterstitial : ZucksAdNetworkInterstitial {
 	void OnGUI () {
 		callback_value = InterstitialCallback();
 		if(callback_value >= 0) {
-			switch((int)callback_value) {
+			switch(callback_value) {
 			case 0 :
 				break;
 			case 1 :
