@@ -48,7 +48,7 @@ public class Stg1 : StgBase {
 	protected override void StartStg () {
 
 		// アイテムボックスの１番目のみアイテム１をセットする
-		iNowBg = 1;
+		iNowBg = (int)EnumBgNumber.Bg01;
 		// The stage starts holding only item1; setFirstItemBox places it in the first slot.
 		listItem.Add("item1");
 		setFirstItemBox();
@@ -225,15 +225,15 @@ public class Stg1 : StgBase {
 		// Footer buttons move around a ring of rooms: 1 goes left to 2 and right to 3, 2 goes to 3
 		// and 1, 3 goes to 1 and 2.
 		switch(iNowBg){
-		case 1:
+		case (int)EnumBgNumber.Bg01:
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[]{"2"});
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[]{"3"});
 			break;
-		case 2:
+		case (int)EnumBgNumber.Bg02:
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[]{"3"});
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[]{"1"});
 			break;
-		case 3:
+		case (int)EnumBgNumber.Bg03:
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[]{"1"});
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyLib.MyDT.EnumBtnTarget.SceneManager, new string[]{"2"});
 			break;
@@ -639,11 +639,11 @@ public class Stg1 : StgBase {
 	// 場所に着いたら行うアクションをここに記載
 	protected override void setPlace(){
 		switch(iNowBg){
-		case 1:
+		case (int)EnumBgNumber.Bg01:
 			break;
-		case 2:
+		case (int)EnumBgNumber.Bg02:
 			break;
-		case 3:
+		case (int)EnumBgNumber.Bg03:
 			break;
 		}
 	}
@@ -741,7 +741,7 @@ public class Stg1 : StgBase {
 	protected override void setItem2UsePopUp(){
 
 		// phoneが鳴りきった後側からのみ有効
-		if(iNowBg == 3 && goYuurei.activeSelf && iPhoneTalkState == 3){
+		if(iNowBg == (int)EnumBgNumber.Bg03 && goYuurei.activeSelf && iPhoneTalkState == 3){
 			setBottomObj("Game/PopUp/Item2UseQuestion", ref goItemUseQuestion);
 		}
 	}

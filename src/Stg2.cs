@@ -144,7 +144,7 @@ public class Stg2 : StgBase
 	/// keeps the closet shut until the phone talk moves on.
 	/// </summary>
 	protected override void StartStg() {
-		iNowBg = 1;
+		iNowBg = (int)EnumBgNumber.Bg01;
 		iPhoneTalkState = 3;
 
 		setFirstItemBox();
@@ -318,26 +318,26 @@ public class Stg2 : StgBase
 	/// </summary>
 	protected override void setFooterBtnParamOpt() {
 		switch (iNowBg) {
-			case 1:
+			case (int)EnumBgNumber.Bg01:
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,		"moveView",	EnumBtnTarget.SceneManager,	new string[] {"2"},	false);
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,	"moveView",	EnumBtnTarget.SceneManager,	new string[] {"3"},	false);
 				break;
-			case 2:
+			case (int)EnumBgNumber.Bg02:
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,		"moveView",	EnumBtnTarget.SceneManager,	new string[] {"3"},	false);
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,	"moveView",	EnumBtnTarget.SceneManager,	new string[] {"1"},	false);
 				break;
-			case 3:
+			case (int)EnumBgNumber.Bg03:
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,		"moveView",	EnumBtnTarget.SceneManager,	new string[] {"1"},	false);
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,	"moveView",	EnumBtnTarget.SceneManager,	new string[] {"2"},	false);
 				break;
-			case 5:
+			case (int)EnumBgNumber.Bg05:
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,		"moveView",	EnumBtnTarget.SceneManager,	new string[] {"6"},	false);
 				break;
-			case 6:
+			case (int)EnumBgNumber.Bg06:
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,		"moveView",	EnumBtnTarget.SceneManager,	new string[] {"9"},	false);
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,	"moveView",	EnumBtnTarget.SceneManager,	new string[] {"5"},	false);
 				break;
-			case 9:
+			case (int)EnumBgNumber.Bg09:
 				MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,	"moveView",	EnumBtnTarget.SceneManager,	new string[] {"6"},	false);
 				break;
 		}
@@ -404,7 +404,7 @@ public class Stg2 : StgBase
 			break;
 
 		case "ribingu":
-			iNowBg = 1;
+			iNowBg = (int)EnumBgNumber.Bg01;
 			// Going back to the living room is blocked after the peephole scene until salt water
 			// has been used; instead the hand and legs scene plays with vibration.
 			if (!bScNozokianaFirstAction || bSiomizuUse) {
@@ -727,7 +727,7 @@ public class Stg2 : StgBase
 	protected override bool setMoveSpecialProcess() {
 		// Room 3's first visit starts the ghost talk after 0.5 s and is marked at once so it is
 		// never repeated; both paths return false.
-		if (this.iNowBg == 3 && bFirstShowPlaceBg03 == false) {
+		if (this.iNowBg == (int)EnumBgNumber.Bg03 && bFirstShowPlaceBg03 == false) {
 			StartCoroutine("yuureiTalkStart", 0.5f);
 			bFirstShowPlaceBg03 = true;
 			return false;
@@ -747,7 +747,7 @@ public class Stg2 : StgBase
 
 	protected override void setPlace() {
 		switch (iNowBg) {
-        case 1:
+        case (int)EnumBgNumber.Bg01:
 			if (this.goYuurei != null) {
 				Destroy(this.goYuurei);
 				goYuurei = null;
@@ -760,7 +760,7 @@ public class Stg2 : StgBase
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 			break;
 
-		case 2:
+		case (int)EnumBgNumber.Bg02:
 			if (this.goYuurei != null) {
 				Destroy(this.goYuurei);
 				goYuurei = null;
@@ -790,7 +790,7 @@ public class Stg2 : StgBase
 			GC_GameManager.C_FooterBtn.goRight.SetActive(true);
 			break;
 
-		case 3:
+		case (int)EnumBgNumber.Bg03:
 			if (bFirstShowPlaceBg03 && bOnePeaceTvIn == false) {
 				setBottomObj("Game/Bg/yuurei2", ref this.goYuurei);
 			} else if (bOnePeaceTvIn == true) {
@@ -812,7 +812,7 @@ public class Stg2 : StgBase
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 			break;
 
-		case 6:
+		case (int)EnumBgNumber.Bg06:
 			if (bCountDownKaijyo && !bKakusiItem21) {
 				goBg.transform.FindChild("kakusiasagao").gameObject.SetActive(true);
 			}
@@ -854,7 +854,7 @@ public class Stg2 : StgBase
 			break;
 
 		case "ribingu":
-			iNowBg = 1;
+			iNowBg = (int)EnumBgNumber.Bg01;
 			// This camera path checks bStartCountDown, while the collider path above checks
 			// bSiomizuUse, so the two ways into the living room can behave differently.
 			if (!bScNozokianaFirstAction || bStartCountDown) {
@@ -1058,15 +1058,15 @@ public class Stg2 : StgBase
 		// first frame.
 		this.iYuureiTapCounter		= 0;
 		switch (iBgNo) {
-		case 5:
+		case (int)EnumBgNumber.Bg05:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(false);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 			break;
-		case 6:
+		case (int)EnumBgNumber.Bg06:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(true);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 			break;
-		case 9:
+		case (int)EnumBgNumber.Bg09:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(true);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(false);
 			break;

@@ -40,7 +40,7 @@ public class Stg3 : StgBase {
     protected override void StartStg() {
 
 		// 初期設定
-		iNowBg = 1;								// 現在のBG番号
+		iNowBg = (int)EnumBgNumber.Bg01;								// 現在のBG番号
 		iPhoneTalkState = 5;					// スマホの会話状態
 		setFirstItemBox();						// アイテムボックスセット
 
@@ -590,54 +590,54 @@ public class Stg3 : StgBase {
 		// 各背景タイトルごとにセット
 		switch (iNowBg) {
 
-		case 1:
+		case (int)EnumBgNumber.Bg01:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "2" }, false);
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "3" },false);
 			break;
 
-		case 2:
+		case (int)EnumBgNumber.Bg02:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "3" },false);
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "1" },false);
 			break;
 
-		case 3:
+		case (int)EnumBgNumber.Bg03:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "1" },false);
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "2" },false);
 			break;
 		//ここから幽霊
-		case 5:
+		case (int)EnumBgNumber.Bg05:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "6" },false);
 			break;
 
-		case 6:
+		case (int)EnumBgNumber.Bg06:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "9" },false);
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "5" },false);
 			break;
 
-		case 7:
+		case (int)EnumBgNumber.Bg07:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "8" },false);
 			break;
 
-		case 8:
+		case (int)EnumBgNumber.Bg08:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "7" },false);
 			break;
 
-		case 9:
+		case (int)EnumBgNumber.Bg09:
 			MyLib.MyMethod.setBm (ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "6" },false);
 			break;
 
-		case 10:
+		case (int)EnumBgNumber.Bg10:
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "11" },false);
 			break;
 
-		case 11:
+		case (int)EnumBgNumber.Bg11:
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "10" },false);
 			break;
 
-		case 12:
+		case (int)EnumBgNumber.Bg12:
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "13" },false);
 			break;
-		case 13:
+		case (int)EnumBgNumber.Bg13:
 			MyLib.MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", MyDT.EnumBtnTarget.SceneManager, new string[]{ "12" },false);
 			break;
 		}
@@ -1479,7 +1479,7 @@ public class Stg3 : StgBase {
 		case "ribingu":
 			
 			// iNowBg is set before the branch, so footer targets use living room 1 in both cases.
-			iNowBg = 1;
+			iNowBg = (int)EnumBgNumber.Bg01;
 
 			// の・ぞ・き・あ・な、以外ならば
 			if (!bScNozokianaFirstAction || bStartCountDown) {
@@ -1585,7 +1585,7 @@ public class Stg3 : StgBase {
 		GC_GameManager.bItemSelect = false;
 
 		// The item10 confirm popup opens only in room 6. Elsewhere the selection is just cleared.
-		if (iNowBg == 6) {
+		if (iNowBg == (int)EnumBgNumber.Bg06) {
 			
 			// ヘッダーマスクオブジェクトをアクティブ化
 			GC_GameManager.goHeaderOff.SetActive (true);
@@ -1609,7 +1609,7 @@ public class Stg3 : StgBase {
 			
 		}
 		// BG12系以外で使用しようとしたら何もしない
-		else if (iNowBg != 12) {
+		else if (iNowBg != (int)EnumBgNumber.Bg12) {
 
 			return;
 		}
@@ -1780,25 +1780,25 @@ public class Stg3 : StgBase {
 		iYuureiTapCounter = 0;
 
 		switch (iBgNo) {
-		case 4:					// ５BG　からの　４BG
+		case (int)EnumBgNumber.Bg04:					// ５BG　からの　４BG
 			GC_GameManager.C_FooterBtn.goRight.SetActive(false);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(false);
 
 			break;
 		
-		case 5:
+		case (int)EnumBgNumber.Bg05:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(false);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 
 			break;
 			
-		case 6:
+		case (int)EnumBgNumber.Bg06:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(true);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 
 			break;
 			
-		case 9:				// ６BG　からの　９BG
+		case (int)EnumBgNumber.Bg09:				// ６BG　からの　９BG
 			GC_GameManager.C_FooterBtn.goRight.SetActive(true);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(false);
 

@@ -56,7 +56,7 @@ public class Stg4 : StgBase
 	override protected void StartStg ()
 	{
 		//ステージ固有の初期化
-		iNowBg = 1;
+		iNowBg = (int)EnumBgNumber.Bg01;
 		iPhoneTalkState = 7;
 		setFirstItemBox();
 		
@@ -478,55 +478,55 @@ public class Stg4 : StgBase
 		// 13 set only one side.
 		switch ( iNowBg )
 		{
-		case 1:
+		case (int)EnumBgNumber.Bg01:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"2"}, false );
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"3"}, false );
 			break;
 
-		case 2:
+		case (int)EnumBgNumber.Bg02:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"3"}, false );
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"1"}, false );
 			break;
 
-		case 3:
+		case (int)EnumBgNumber.Bg03:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"1"}, false );
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"2"}, false );
 			break;
 
-		case 5:
+		case (int)EnumBgNumber.Bg05:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"6"}, false );
 			break;
 
-		case 6:
+		case (int)EnumBgNumber.Bg06:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"9"}, false );
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"5"}, false );
 			break;
 
-		case 7:
+		case (int)EnumBgNumber.Bg07:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"8"}, false );
 			break;
 
-		case 8:
+		case (int)EnumBgNumber.Bg08:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"7"}, false );
 			break;
 
-		case 9:
+		case (int)EnumBgNumber.Bg09:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"6"}, false );
 			break;
 
-		case 10:
+		case (int)EnumBgNumber.Bg10:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"11"}, false );
 			break;
 
-		case 11:
+		case (int)EnumBgNumber.Bg11:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"10"}, false );
 			break;
 
-		case 12:
+		case (int)EnumBgNumber.Bg12:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[]{"13"}, false );
 			break;
 
-		case 13:
+		case (int)EnumBgNumber.Bg13:
 			MyMethod.setBm ( ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[]{"12"}, false );
 			break;
 
@@ -1355,7 +1355,7 @@ public class Stg4 : StgBase
 			break;
 
 		case "ribingu":
-			iNowBg = 1;
+			iNowBg = (int)EnumBgNumber.Bg01;
 			// On the first visit, or once the countdown has started, the living room is rebuilt;
 			// between the peephole event and the countdown, the grab scene plays instead.
 			if(!bScNozokianaFirstAction || bStartCountDown)
@@ -1447,7 +1447,7 @@ public class Stg4 : StgBase
 		
 		switch(iNowBg)
 		{
-		case 6:
+		case (int)EnumBgNumber.Bg06:
 			setBottomObj("Game/PopUp/Item10UseQuestion", ref goItemUseQuestion);
 			break;
 
@@ -1469,7 +1469,7 @@ public class Stg4 : StgBase
 		
 		switch(iNowBg)
 		{
-		case 12:
+		case (int)EnumBgNumber.Bg12:
 			setBottomObj("Game/PopUp/Item11UseQuestion", ref goItemUseQuestion);
 			break;
 			
@@ -1646,19 +1646,19 @@ public class Stg4 : StgBase
 
 		switch(iBgNo)
 		{
-		case 4:
+		case (int)EnumBgNumber.Bg04:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(false);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(false);
 			break;
-		case 5:
+		case (int)EnumBgNumber.Bg05:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(false);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 			break;
-		case 6:
+		case (int)EnumBgNumber.Bg06:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(true);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(true);
 			break;
-		case 9:
+		case (int)EnumBgNumber.Bg09:
 			GC_GameManager.C_FooterBtn.goRight.SetActive(true);
 			GC_GameManager.C_FooterBtn.goLeft.SetActive(false);
 			break;

@@ -1619,7 +1619,7 @@ public class Stg5 : StgBase {
 			// Both the default state and any time after the countdown has started give an ordinary
 			// rebuild of the living room. Only the first peephole action before the countdown
 			// triggers the vibration scene.
-			iNowBg = 1;
+			iNowBg = (int)EnumBgNumber.Bg01;
 			if (!bScNozokianaFirstAction || bStartCountDown == true) {
 				Destroy (goBg);
 				goBg = null;

@@ -68,7 +68,7 @@ public class Stg6 : StgBase
     protected override void StartStg()
     {
         // The stage starts in view 1, inside the closet over the Bg02 background.
-        iNowBg = 1;
+        iNowBg = (int)EnumBgNumber.Bg01;
         iPhoneTalkState = 12;
         //背景表示
         setFirstItemBox();
@@ -576,50 +576,50 @@ public class Stg6 : StgBase
     {
         switch (iNowBg)
         {
-            case 1:
+            case (int)EnumBgNumber.Bg01:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "2" });
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "3" });
                 break;
-            case 2:
+            case (int)EnumBgNumber.Bg02:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "3" });
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "1" });
                 break;
-            case 3:
+            case (int)EnumBgNumber.Bg03:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "1" });
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "2" });
                 break;
-            case 5:
+            case (int)EnumBgNumber.Bg05:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "6" });
                 break;
-            case 6:
+            case (int)EnumBgNumber.Bg06:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "9" });
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "5" });
                 break;
-            case 7:
+            case (int)EnumBgNumber.Bg07:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "8" });
                 break;
-            case 8:
+            case (int)EnumBgNumber.Bg08:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "7" });
                 break;
-            case 9:
+            case (int)EnumBgNumber.Bg09:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "6" });
                 break;
-            case 10:
+            case (int)EnumBgNumber.Bg10:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "11" });
                 break;
-            case 11:
+            case (int)EnumBgNumber.Bg11:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "10" });
                 break;
-            case 12:
+            case (int)EnumBgNumber.Bg12:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "13" });
                 break;
-            case 13:
+            case (int)EnumBgNumber.Bg13:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "12" });
                 break;
-            case 15:
+            case (int)EnumBgNumber.Bg15:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft, "moveView", EnumBtnTarget.SceneManager, new string[] { "16" });
                 break;
-            case 16:
+            case (int)EnumBgNumber.Bg16:
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight, "moveView", EnumBtnTarget.SceneManager, new string[] { "15" });
                 break;
         }
@@ -1429,7 +1429,7 @@ public class Stg6 : StgBase
     {
         // The player cannot leave Bg8 while holding item31. Returning true cancels the move and
         // plays talk 30.
-        if (iNowBg == 8 && listItem.Contains("item31"))
+        if (iNowBg == (int)EnumBgNumber.Bg08 && listItem.Contains("item31"))
         {
             ctrlTalk(30, true);
             return true;
@@ -1563,7 +1563,7 @@ public class Stg6 : StgBase
                 break;
 
             case "ribingu":
-                iNowBg = 1;
+                iNowBg = (int)EnumBgNumber.Bg01;
 
                 // The normal living-room view is built unless the peephole scene has already
                 // played and no countdown is running. In that case the capture still is shown over
@@ -1654,7 +1654,7 @@ public class Stg6 : StgBase
         chkOffSelectItemHide();
         GC_GameManager.bItemSelect = false;
         // The item10 prompt shows only in view 6, and the selection is dropped in every view.
-        if (iNowBg == 6)
+        if (iNowBg == (int)EnumBgNumber.Bg06)
         {            
             setBottomObj("Game/PopUp/Item10UseQuestion", ref goItemUseQuestion);
         }
@@ -1670,7 +1670,7 @@ public class Stg6 : StgBase
         }
 
         // The item11 prompt shows only in view 12.
-        if (iNowBg == 12)
+        if (iNowBg == (int)EnumBgNumber.Bg12)
         {
             setBottomObj("Game/PopUp/Item11UseQuestion", ref goItemUseQuestion);
         }

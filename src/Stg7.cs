@@ -61,7 +61,7 @@ public class Stg7:StgBase
     protected override void StartStg ()
     {
         // The stage starts in room 12 with item37 already in hand.
-        iNowBg = 12;
+        iNowBg = (int)EnumBgNumber.Bg12;
         iPhoneTalkState = 14;
         listItem.Add("item37");
         setFirstItemBox();
@@ -640,7 +640,7 @@ public class Stg7:StgBase
     protected override void setFooterBtnParamOpt ()
     {
         switch (iNowBg) {
-            case 1 :
+            case (int)EnumBgNumber.Bg01 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"2"},false);
@@ -648,7 +648,7 @@ public class Stg7:StgBase
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"3"},false);
                 break;
-            case 2 :
+            case (int)EnumBgNumber.Bg02 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"3"},false);
@@ -656,7 +656,7 @@ public class Stg7:StgBase
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"1"},false);
                 break;
-            case 3 :
+            case (int)EnumBgNumber.Bg03 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager
                                 ,new string[]{"1"},false);
@@ -664,12 +664,12 @@ public class Stg7:StgBase
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"2"},false);
                 break;
-            case 5 :
+            case (int)EnumBgNumber.Bg05 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"6"},false);
                 break;
-            case 6 :
+            case (int)EnumBgNumber.Bg06 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"9"},false);
@@ -677,47 +677,47 @@ public class Stg7:StgBase
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"5"},false);
                 break;
-            case 7 :
+            case (int)EnumBgNumber.Bg07 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"8"},false);
                 break;
-            case 8 :
+            case (int)EnumBgNumber.Bg08 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"7"},false);
                 break;
-            case 9 :
+            case (int)EnumBgNumber.Bg09 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"6"},false);
                 break;
-            case 10 :
+            case (int)EnumBgNumber.Bg10 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"11"},false);
                 break;
-            case 11 :
+            case (int)EnumBgNumber.Bg11 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"10"},false);
                 break;
-            case 12 :
+            case (int)EnumBgNumber.Bg12 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"13"},false);
                 break;
-            case 13 :
+            case (int)EnumBgNumber.Bg13 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"12"},false);
                 break;
-            case 15 :
+            case (int)EnumBgNumber.Bg15 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goLeft,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"16"},false);
                 break;
-            case 16 :
+            case (int)EnumBgNumber.Bg16 :
                 MyMethod.setBm(ref GC_GameManager.C_FooterBtn.goRight,
                                 "moveView",MyDT.EnumBtnTarget.SceneManager,
                                 new string[]{"15"},false);
@@ -1693,7 +1693,7 @@ public class Stg7:StgBase
                             }
                 break;
             case "ribingu" :
-                iNowBg = 1;
+                iNowBg = (int)EnumBgNumber.Bg01;
                 // The living room opens normally until the peephole event has run. After that, and
                 // before the countdown, it plays the scare instead.
                 if (!bScNozokianaFirstAction || bStartCountDown) {
@@ -1778,7 +1778,7 @@ public class Stg7:StgBase
             chkOffSelectItemHide();
             GC_GameManager.bItemSelect = false;
             // The item10 question opens only in room 6, and the selection is cleared either way.
-            if (iNowBg == 6) { 
+            if (iNowBg == (int)EnumBgNumber.Bg06) { 
                 setBottomObj("Game/PopUp/Item10UseQuestion",ref goItemUseQuestion);
                 }
             }
@@ -1791,7 +1791,7 @@ public class Stg7:StgBase
                 GC_GameManager.bItemSelect = false;
                 return;
                 }
-            if (iNowBg == 12) { 
+            if (iNowBg == (int)EnumBgNumber.Bg12) { 
                 setBottomObj("Game/PopUp/Item11UseQuestion",ref goItemUseQuestion);
                 }
             }

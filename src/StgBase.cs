@@ -227,22 +227,22 @@ public class StgBase : MonoBehaviour {
 		Destroy(goBg);
 		goBg = null;
 		switch (iNowBg) {
-		case 1: setObjBaseBg1(); setObjOpteBg1(); bFirstShowPlaceBg01 = true; break;
-		case 2: setObjBaseBg2(); setObjOpteBg2(); bFirstShowPlaceBg02 = true; break;
-		case 3: setObjBaseBg3(); setObjOpteBg3(); bFirstShowPlaceBg03 = true; break;
-		case 4: setObjBaseBg4(); setObjOpteBg4(); bFirstShowPlaceBg04 = true; break;
-		case 5: setObjBaseBg5(); setObjOpteBg5(); bFirstShowPlaceBg05 = true; break;
-		case 6: setObjBaseBg6(); setObjOpteBg6(); bFirstShowPlaceBg06 = true; break;
-		case 7: setObjBaseBg7(); setObjOpteBg7(); bFirstShowPlaceBg07 = true; break;
-		case 8: setObjBaseBg8(); setObjOpteBg8(); bFirstShowPlaceBg08 = true; break;
-		case 9: setObjBaseBg9(); setObjOpteBg9(); bFirstShowPlaceBg09 = true; break;
-		case 10: setObjBaseBg10(); setObjOpteBg10(); bFirstShowPlaceBg10 = true; break;
-		case 11: setObjBaseBg11(); setObjOpteBg11(); bFirstShowPlaceBg11 = true; break;
-		case 12: setObjBaseBg12(); setObjOpteBg12(); bFirstShowPlaceBg12 = true; break;
-		case 13: setObjBaseBg13(); setObjOpteBg13(); bFirstShowPlaceBg13 = true; break;
-		case 14: setObjBaseBg14(); setObjOpteBg14(); bFirstShowPlaceBg14 = true; break;
-		case 15: setObjBaseBg15(); setObjOpteBg15(); bFirstShowPlaceBg15 = true; break;
-		case 16: setObjBaseBg16(); setObjOpteBg16(); bFirstShowPlaceBg16 = true; break;
+		case (int)EnumBgNumber.Bg01: setObjBaseBg1(); setObjOpteBg1(); bFirstShowPlaceBg01 = true; break;
+		case (int)EnumBgNumber.Bg02: setObjBaseBg2(); setObjOpteBg2(); bFirstShowPlaceBg02 = true; break;
+		case (int)EnumBgNumber.Bg03: setObjBaseBg3(); setObjOpteBg3(); bFirstShowPlaceBg03 = true; break;
+		case (int)EnumBgNumber.Bg04: setObjBaseBg4(); setObjOpteBg4(); bFirstShowPlaceBg04 = true; break;
+		case (int)EnumBgNumber.Bg05: setObjBaseBg5(); setObjOpteBg5(); bFirstShowPlaceBg05 = true; break;
+		case (int)EnumBgNumber.Bg06: setObjBaseBg6(); setObjOpteBg6(); bFirstShowPlaceBg06 = true; break;
+		case (int)EnumBgNumber.Bg07: setObjBaseBg7(); setObjOpteBg7(); bFirstShowPlaceBg07 = true; break;
+		case (int)EnumBgNumber.Bg08: setObjBaseBg8(); setObjOpteBg8(); bFirstShowPlaceBg08 = true; break;
+		case (int)EnumBgNumber.Bg09: setObjBaseBg9(); setObjOpteBg9(); bFirstShowPlaceBg09 = true; break;
+		case (int)EnumBgNumber.Bg10: setObjBaseBg10(); setObjOpteBg10(); bFirstShowPlaceBg10 = true; break;
+		case (int)EnumBgNumber.Bg11: setObjBaseBg11(); setObjOpteBg11(); bFirstShowPlaceBg11 = true; break;
+		case (int)EnumBgNumber.Bg12: setObjBaseBg12(); setObjOpteBg12(); bFirstShowPlaceBg12 = true; break;
+		case (int)EnumBgNumber.Bg13: setObjBaseBg13(); setObjOpteBg13(); bFirstShowPlaceBg13 = true; break;
+		case (int)EnumBgNumber.Bg14: setObjBaseBg14(); setObjOpteBg14(); bFirstShowPlaceBg14 = true; break;
+		case (int)EnumBgNumber.Bg15: setObjBaseBg15(); setObjOpteBg15(); bFirstShowPlaceBg15 = true; break;
+		case (int)EnumBgNumber.Bg16: setObjBaseBg16(); setObjOpteBg16(); bFirstShowPlaceBg16 = true; break;
 		}
 	}
 
