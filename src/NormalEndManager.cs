@@ -140,13 +140,13 @@ public class NormalEndManager : MonoBehaviour {
         if (strStgLoadText[iTalkNo, 4] == "Next" && !ttsTypingText.bAnimeStatus) {
             // Rebinds the tap button to the following row, so rows are read in order from the
             // current index.
-            MyMethod.setBm(ref goTap, "setNextTalk", MyDT.EnumBtnTarget.SceneManager, new string[1] { (iTalkNo + 1).ToString() }, false);
+            MyMethod.setBm(ref goTap, "setNextTalk", MyDT.EnumBtnTarget.SceneManager, new string[] { (iTalkNo + 1).ToString() }, false);
             ttsTypingText.fIntervalQ = ttsTypingText.fNormalSpeedText;
             ttsTypingText.textshow();
         //終わりの場合の処理
         } else if (strStgLoadText[iTalkNo, 4] == "End" && !ttsTypingText.bAnimeStatus) {
             // The second argument is passed along but setEndTalk reads neither element.
-            MyMethod.setBm(ref goTap, "setEndTalk", MyDT.EnumBtnTarget.SceneManager, new string[2] { iTalkNo.ToString(), "0" }, false);
+            MyMethod.setBm(ref goTap, "setEndTalk", MyDT.EnumBtnTarget.SceneManager, new string[] { iTalkNo.ToString(), "0" }, false);
             ttsTypingText.fIntervalQ = ttsTypingText.fNormalSpeedText;
             ttsTypingText.textshow();
         }

@@ -1040,7 +1040,7 @@ public class Stg2 : StgBase
 		// With 3 cleared and challenge stage 2, nothing is written.
 		if(PPManager.instance.iClearStgNum < AppManager.instance.iChallengeStgNum)
 		{
-			PPManager.instance.setPP( "ClearStgNum", (AppManager.instance.iChallengeStgNum) );
+			PPManager.instance.setPP( "ClearStgNum", AppManager.instance.iChallengeStgNum );
 		}
 		// PlayerPrefs.Save is called after both writes so the progress is on disk before the scene
 		// changes.

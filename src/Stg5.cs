@@ -1826,7 +1826,7 @@ public class Stg5 : StgBase {
 			GameObject.Find ("TVOn").GetComponent<TVSuna> ().bTvSuna = false;
 			GameObject.Find ("TVOn").GetComponent<TVSuna> ().enabled = false;
 			GameObject.Find ("TVOn").GetComponent<UISprite> ().enabled = false;
-		};
+		}
 	}
 
 	public void setGoToOsiire13(){

@@ -728,7 +728,7 @@ public class Stg6 : StgBase
                 AudioManager.instance._Play("futon");
                 if (goBg.transform.FindChild("futon").GetComponent<UISprite>().spriteName == "bg12_1")
                 {
-                    goBg.transform.FindChild("futon").GetComponent<UISprite>().spriteName = ("bg12_2");
+                    goBg.transform.FindChild("futon").GetComponent<UISprite>().spriteName = "bg12_2";
                     //件の風呂敷
                     if (!listItem.Contains("item34"))
                     {
@@ -737,7 +737,7 @@ public class Stg6 : StgBase
                 }
                 else
                 {
-                    goBg.transform.FindChild("futon").GetComponent<UISprite>().spriteName = ("bg12_1");
+                    goBg.transform.FindChild("futon").GetComponent<UISprite>().spriteName = "bg12_1";
                     goBg.transform.FindChild("zugara").gameObject.SetActive(false);
                 }
                             
@@ -750,7 +750,7 @@ public class Stg6 : StgBase
                 }
                 else
                 {
-                    goBg.transform.FindChild("isu").GetComponent<UISprite>().spriteName = ("bg12_3");
+                    goBg.transform.FindChild("isu").GetComponent<UISprite>().spriteName = "bg12_3";
                 }
                             
                 break;
@@ -1251,7 +1251,7 @@ public class Stg6 : StgBase
         {
             //分岐点ロウソクマッチ合成処理
             case "item33":
-                if ((strItemNameForGousei == "item32" && !bItem33Gousei))
+                if (strItemNameForGousei == "item32" && !bItem33Gousei)
                 {
                     AudioManager.instance._Play("lighter");
                     ctrlTalk(17);
